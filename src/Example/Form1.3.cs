@@ -997,6 +997,62 @@ namespace Example
 
             return resultCode;
         }
+
+        /// <summary>
+        /// キルを実行する。
+        /// </summary>
+        /// <param name="killResult">キル結果。応答がない場合「NO_RESPONSE」</param>
+        /// <returns>成功時true、失敗時false</returns>
+        private bool kill_exec(ref string killResult, string Epc)
+        {
+            g_accessData = "";
+
+            bool resultCode = false;
+
+            // 対象タグのEPCでフィルタする
+            g_epc_filter_flg2 = 1;
+            g_epc_filter_string2 = Epc.Replace("-", "");
+
+            ConnectRFIDReader(1);
+
+            g_access_1success_flg = 0;
+            if (g_CONNECT_ERROR == 0)
+            {
+                if (!g_UseLlrp_flg)
+                {
+                    if (http_get("/reader/access/kill/042setconfig?k_kill_password=" + Convert.ToUInt32(g_kill_password, 16) + "&k_access_password=" + g_access_password) == 0)
+                        http_get("/reader/access/kill/047start_1time");
+                }
+                else if (LlrpClient.deleteAccessSpec() && LlrpClient.addAccessSpec(4, 0, 0, 0, g_access_password, g_epc_filter_string2, g_kill_password) && LlrpClient.enableAccessSpec())
+                {
+                    // LLRPではAccessSpecはインベントリ中のみ実行される
+                    if (startInventory(0))
+                    {
+                        Thread.Sleep(600);
+                        stopInventory();
+                    }
+                }
+
+                if (g_access_1success_flg == 1)
+                {
+                    resultCode = true;
+                    killResult = g_accessData;
+                }
+                else
+                {
+                    killResult = g_accessData;
+                    if (killResult == "") killResult = "NO_RESPONSE";
+                }
+            }
+            g_epc_filter_flg2 = 0;
+
+            //成功・失敗にかかわらずaccess.logに記録する
+            StreamWriter oStreamWriter_query = new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "access.log", true, Encoding.GetEncoding("Shift_JIS"));
+            oStreamWriter_query.WriteLine(DateTime.Now.ToString("yy/MM/dd HH:mm:ss.fff ") + "[KILL ] Epc=" + Epc + " kill_pass=********" + " access_pass=********" + " killResult=" + killResult);
+            oStreamWriter_query.Close();
+
+            return resultCode;
+        }
         /// <summary>
         /// The labels are padded to one width so the Type column in access.log lines up. An unknown
         /// value gives "ERROR".

@@ -329,7 +329,7 @@ namespace Example
             g_demo_wav_play_flg = 0;
             g_UpdateListView_loop_cnt = 0;
             g_Access_0r1e2t3u4i = 4;
-            g_50sec_cnt_starttime = RsClass[0].GetTickCount();
+            g_50sec_cnt_starttime = GetTickCount();
         }
 
         void stopButton_Click(object sender, EventArgs e) // 終了ボタンが押されたとき
@@ -440,10 +440,10 @@ namespace Example
             string result;
 
             Log_WriteLine("UpdateListViewThread_sub_read()... loop_cnt=" + g_UpdateListView_loop_cnt);
-            tickInvCycleStart = RsClass[0].GetTickCount();
+            tickInvCycleStart = GetTickCount();
             update_TotalSeconds();
             result = "";
-            if (g_50sec_cnt_starttime == 0) g_50sec_cnt_starttime = RsClass[0].GetTickCount();
+            if (g_50sec_cnt_starttime == 0) g_50sec_cnt_starttime = GetTickCount();
             if (g_read_mode_0inv_1mem == 0) // 通常の読み取りモード
             {
                 result = getList();
@@ -475,11 +475,11 @@ namespace Example
                     }
                 }
                 // RFU530x7 かつ 50秒リードモードの場合はリード開始が自動で終了してしまっているため再度リード開始する
-                if (RsClass[0].CalcTickSpan(RsClass[0].GetTickCount(), g_50sec_cnt_starttime) >= 50000 && g_max_port_num == 2 && g_max_read_sec == 0)
+                if (CalcTickSpan(GetTickCount(), g_50sec_cnt_starttime) >= 50000 && g_max_port_num == 2 && g_max_read_sec == 0)
                 {
                     if (!g_UseLlrp_flg) // RS6010,RS7010,RFU2ダイレクトの場合のみ使用
                         startInventory(0);
-                    g_50sec_cnt_starttime = RsClass[0].GetTickCount();
+                    g_50sec_cnt_starttime = GetTickCount();
                 }
             }
             if (g_read_mode_0inv_1mem == 1) // シングルメモリリードの場合
@@ -513,7 +513,7 @@ namespace Example
                         break;
                     if (g_UseLlrp_flg) // g_UseLlrp_flgの場合たた醸し続ける
                     {
-                        if (RsClass[0].CalcTickSpan(RsClass[0].GetTickCount(), tickInvCycleStart) >= g_ms_loop_cycle)
+                        if (CalcTickSpan(GetTickCount(), tickInvCycleStart) >= g_ms_loop_cycle)
                             break;
                     }
                 }
@@ -573,7 +573,7 @@ namespace Example
                                 break;
                             if (g_UseLlrp_flg) // g_UseLlrp_flgの場合たた醸し続ける
                             {
-                                if (RsClass[0].CalcTickSpan(RsClass[0].GetTickCount(), tickInvCycleStart) >= g_ms_loop_cycle)
+                                if (CalcTickSpan(GetTickCount(), tickInvCycleStart) >= g_ms_loop_cycle)
                                     break;
                             }
                         }
@@ -589,7 +589,7 @@ namespace Example
                 }
             }
             update_listview1_text();
-            int restSec = RsClass[0].CalcTickSpan(RsClass[0].GetTickCount(), tickInvCycleStart);
+            int restSec = CalcTickSpan(GetTickCount(), tickInvCycleStart);
             Log_WriteLine("UpdateListViewThread_sub_read() getList()... ms=" + restSec);
             restSec = g_ms_loop_cycle - restSec;
             if (restSec < 0) restSec = 0;
@@ -655,10 +655,9 @@ namespace Example
                                 lblTotalSeconds_text_work = "( 経過秒数： " + g_total_sec_host + "秒 )　合計リード数：" + g_total_cnt + "　合計リード数/秒：0";
                             }
                             Log_WriteLine(lblTotalSeconds_text_work);
-                            this.Invoke((MethodInvoker)delegate ()
-                            {
-                                lblTotalSeconds.Text = lblTotalSeconds_text_work;
-                            });
+                            AfterStopUpdateState after_stop = new AfterStopUpdateState();
+                            after_stop.Owner = this; after_stop.lblTotalSeconds_text = lblTotalSeconds_text_work;
+                            this.Invoke(new MethodInvoker(after_stop.UpdateStatus));
                             // On the third extra poll the buttons are restored. A stop by timer
                             // with two ports and no read-time limit starts reading again.
                             if (cnt_after_readstop == 3)
@@ -716,6 +715,7 @@ namespace Example
             int success_cnt = 0;
 
             change_Epc_2nd_word();
+            EpcWriteResult state = new EpcWriteResult(); state.Owner = this;
             // Repeats until one success, or keeps going while Continue is set. Leaves the loop
             // when the read panel is hidden. NO_RESPONSE is not counted as an error.
             while (g_ReadPanel_Visible_flg == true && (success_flg == false || g_ReadPanel_Continue_flg == true))
@@ -732,12 +732,8 @@ namespace Example
                 }
                 try
                 {
-                    this.Invoke((MethodInvoker)delegate ()
-                    {
-                        lblContextMenu3_File.Text = "cnt(" + cnt + ") success=" + success_cnt + " error=" + error_cnt;
-                        Log_WriteLine("AccessExecThread_contextMenu3_write() message:" + lblContextMenu3_File.Text);
-                        lblContextMenu3.Text = writeResult;
-                    });
+                    state.writeResult = writeResult; state.cnt = cnt; state.error_cnt = error_cnt; state.success_cnt = success_cnt;
+                    this.Invoke(new MethodInvoker(state.ShowResultCounts));
                 }
                 catch // 画面を閉じられた場合などのための対策
                 {
@@ -745,15 +741,7 @@ namespace Example
                 }
             }
             g_contextMenu3_write_flg = false;
-            this.Invoke((MethodInvoker)delegate ()
-            {
-                // The list row is updated only when the last target matches the written EPC.
-                if (g_read_target == g_contextMenu3_write_EPC) // printEpc().StartsWith("<<<AccessExecThread_contextMenu3_write()>>>")の時は異なっているため正常時のみ実施
-                {
-                    listView1.Items[g_listView1_selected_item_ID].SubItems[1].Text = g_contextMenu3_write_EPC;
-                    lblContextMenu3.Text = "SUCCESS !!! epc=" + g_read_target;
-                }
-            });
+            this.Invoke(new MethodInvoker(state.FinishEpcWrite));
         }
 
         void AccessExecThread_contextMenu4_write()
@@ -763,6 +751,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
+            Menu4WriteState state = new Menu4WriteState(); state.Owner = this;
             while (g_ReadPanel_Visible_flg == true && (success_flg == false || g_ReadPanel_Continue_flg == true))
             {
                 cnt++;
@@ -777,11 +766,8 @@ namespace Example
                 }
                 try
                 {
-                    this.Invoke((MethodInvoker)delegate ()
-                    {
-                        lblContextMenu4_File.Text = "cnt(" + cnt + ") success=" + success_cnt + " error=" + error_cnt;
-                        lblContextMenu4.Text = writeResult;
-                    });
+                    state.writeResult = writeResult; state.cnt = cnt; state.error_cnt = error_cnt; state.success_cnt = success_cnt;
+                    this.Invoke(new MethodInvoker(state.ShowResultCounts));
                 }
                 catch // 画面を閉じられた場合などのための対策
                 {
@@ -789,15 +775,7 @@ namespace Example
                 }
             }
             g_contextMenu4_write_flg = false;
-            this.Invoke((MethodInvoker)delegate ()
-            {
-                if (g_read_target == g_contextMenu4_read_EPC)
-                {// printEpc().StartsWith("<<<AccessExecThread_contextMenu4_write()>>>")の時は異なっているため正常時のみ実施
-                    listView1.Items[g_listView1_selected_item_ID].SubItems[3].Text = g_contextMenu4_write_DATA;
-                    g_read_target = g_contextMenu4_write_DATA;
-                    lblContextMenu4.Text = "SUCCESS !!! User(192bit)=" + g_contextMenu4_write_DATA;
-                }
-            });
+            this.Invoke(new MethodInvoker(state.FinishUserWrite));
         }
 
         void AccessExecThread_contextMenu5_write()
@@ -807,6 +785,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
+            Menu5WriteState state = new Menu5WriteState(); state.Owner = this;
             while (g_ReadPanel_Visible_flg == true && (success_flg == false || g_ReadPanel_Continue_flg == true))
             {
                 cnt++;
@@ -821,11 +800,8 @@ namespace Example
                 }
                 try
                 {
-                    this.Invoke((MethodInvoker)delegate ()
-                    {
-                        lblContextMenu5_File.Text = "cnt(" + cnt + ") success=" + success_cnt + " error=" + error_cnt;
-                        lblContextMenu5.Text = writeResult;
-                    });
+                    state.writeResult = writeResult; state.cnt = cnt; state.error_cnt = error_cnt; state.success_cnt = success_cnt;
+                    this.Invoke(new MethodInvoker(state.ShowResultCounts));
                 }
                 catch // 画面を閉じられた場合などのための対策
                 {
@@ -833,15 +809,7 @@ namespace Example
                 }
             }
             g_contextMenu5_write_flg = false;
-            this.Invoke((MethodInvoker)delegate ()
-            {
-                if (g_read_target == g_contextMenu5_read_EPC)
-                {// printEpc().StartsWith("<<<AccessExecThread_contextMenu5_write()>>>")の時は異なっているため正常時のみ実施
-                    listView1.Items[g_listView1_selected_item_ID].SubItems[2].Text = g_contextMenu5_write_DATA;
-                    g_read_target = g_contextMenu5_write_DATA;
-                    lblContextMenu5.Text = "SUCCESS !!! KillPassword=" + g_contextMenu5_write_DATA;
-                }
-            });
+            this.Invoke(new MethodInvoker(state.FinishPassWrite));
         }
 
         void AccessExecThread_contextMenu6_write()
@@ -851,6 +819,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
+            LockWriteResult state = new LockWriteResult(); state.Owner = this;
 
             while (g_ReadPanel_Visible_flg == true && (success_flg == false || g_ReadPanel_Continue_flg == true))
             {
@@ -866,11 +835,8 @@ namespace Example
                 }
                 try
                 {
-                    this.Invoke((MethodInvoker)delegate ()
-                    {
-                        lblContextMenu6_File.Text = "cnt(" + cnt + ") success=" + success_cnt + " error=" + error_cnt;
-                        lblContextMenu6.Text = writeResult;
-                    });
+                    state.writeResult = writeResult; state.cnt = cnt; state.error_cnt = error_cnt; state.success_cnt = success_cnt;
+                    this.Invoke(new MethodInvoker(state.ShowResultCounts));
                 }
                 catch // 画面を閉じられた場合などのための対策
                 {
@@ -878,14 +844,7 @@ namespace Example
                 }
             }
             g_contextMenu6_write_flg = false;
-            this.Invoke((MethodInvoker)delegate ()
-            {
-                if (g_read_target == g_contextMenu6_read_EPC)
-                {// printEpc().StartsWith("<<<AccessExecThread_contextMenu6_write()>>>")の時は異なっているため正常時のみ実施
-                    listView1.Items[g_listView1_selected_item_ID].SubItems[8].Text = "Change Lock状態";
-                    lblContextMenu6.Text = "SUCCESS !!! Name=" + g_contextMenu6_write_Name_Text + ",Action=" + g_contextMenu6_write_Action;
-                }
-            });
+            this.Invoke(new MethodInvoker(state.FinishLockWrite));
         }
 
         void AccessExecThread_contextMenu7_write()
@@ -895,6 +854,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
+            KillWriteResult state = new KillWriteResult(); state.Owner = this;
 
             while (g_ReadPanel_Visible_flg == true && (success_flg == false || g_ReadPanel_Continue_flg == true))
             {
@@ -910,11 +870,8 @@ namespace Example
                 }
                 try
                 {
-                    this.Invoke((MethodInvoker)delegate ()
-                    {
-                        lblContextMenu7_File.Text = "cnt(" + cnt + ") success=" + success_cnt + " error=" + error_cnt;
-                        lblContextMenu7.Text = writeResult;
-                    });
+                    state.writeResult = writeResult; state.cnt = cnt; state.error_cnt = error_cnt; state.success_cnt = success_cnt;
+                    this.Invoke(new MethodInvoker(state.ShowResultCounts));
                 }
                 catch // 画面を閉じられた場合などのための対策
                 {
@@ -922,14 +879,7 @@ namespace Example
                 }
             }
             g_contextMenu7_write_flg = false;
-            this.Invoke((MethodInvoker)delegate ()
-            {
-                if (g_read_target == g_contextMenu7_read_EPC)
-                {// printEpc().StartsWith("<<<AccessExecThread_contextMenu7_write()>>>")の時は異なっているため正常時のみ実施
-                    listView1.Items[g_listView1_selected_item_ID].SubItems[9].Text = "Killed(E200692a)";
-                    lblContextMenu7.Text = "SUCCESS !!! Name=" + g_contextMenu7_read_EPC + ",Action=Kill";
-                }
-            });
+            this.Invoke(new MethodInvoker(state.FinishKillWrite));
         }
 
         int get_Epc_byte_len(String Epc)
@@ -945,6 +895,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
+            EpcReadResult state = new EpcReadResult(); state.Owner = this;
             while (g_ReadPanel_Visible_flg == true && read_success == false)
             {
                 cnt++;
@@ -962,11 +913,8 @@ namespace Example
                 }
                 try
                 {
-                    this.Invoke((MethodInvoker)delegate ()
-                    {
-                        lblContextMenu3.Text = read_success ? ("READ: EPC=" + g_read_target) : readResult;
-                        lblContextMenu3_File.Text = "cnt(" + cnt + ") success=" + success_cnt + " error=" + error_cnt;
-                    });
+                    state.readResult = readResult; state.read_success = read_success; state.cnt = cnt; state.error_cnt = error_cnt; state.success_cnt = success_cnt;
+                    this.Invoke(new MethodInvoker(state.ShowResultCounts));
                 }
                 catch
                 {
@@ -974,41 +922,7 @@ namespace Example
                 }
             }
             g_contextMenu3_read_flg = false;
-            this.Invoke((MethodInvoker)delegate ()
-            {
-                lblContextMenu3.Text = "READ: EPC=" + g_read_target;
-                comboContextMenu3.Items.Clear();
-                // "(manual input)" in the file label chooses the built-in list instead of
-                // history.txt. The history file must exist and is read as Shift_JIS.
-                bool isOld = (lblContextMenu3_File.Text == "(manual input)");
-                if (isOld == false)
-                {
-                    StreamReader reader = new StreamReader("common/history.txt", System.Text.Encoding.GetEncoding("Shift_JIS"));
-                    String str;
-                    while ((str = reader.ReadLine()) != null)
-                    {
-                        String[] arr = str.Split(',');
-                        if (arr.Length < 2) continue;
-                        comboContextMenu3.Items.Add(arr[0] + "(" + arr[1] + ")");
-                    }
-                    reader.Close();
-                }
-                else
-                {
-                    comboContextMenu3.Items.AddRange(old_oldToYoung);
-                }
-                comboContextMenu3.Items.Add("(manual input)"); // Comboboxに読み出す項目
-                int comboContextMenu3_has_no = 0;
-                for (int i = 1; i < comboContextMenu3.Items.Count; i++)
-                {
-                    if (comboContextMenu3.Items[i].ToString().StartsWith(g_read_target))
-                        comboContextMenu3_has_no = i;
-                }
-                // With history the first item is selected. With the built-in list the last item
-                // whose text starts with the read EPC is selected.
-                comboContextMenu3.SelectedIndex = isOld == true ? comboContextMenu3_has_no : 0; // あらたな項目は一番上に表示
-                lblContextMenu3_File.Text = g_read_target == "" ? "(manual input)" : "";
-            });
+            this.Invoke(new MethodInvoker(state.ApplyEpcReadResult));
         }
 
         void AccessExecThread_contextMenu4_read()
@@ -1018,6 +932,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
+            Menu4ReadState state = new Menu4ReadState(); state.Owner = this;
             while (g_ReadPanel_Visible_flg == true && read_success == false)
             {
                 cnt++;
@@ -1032,11 +947,8 @@ namespace Example
                 }
                 try
                 {
-                    this.Invoke((MethodInvoker)delegate ()
-                    {
-                        lblContextMenu4.Text = read_success ? ("READ: data=" + readResult) : readResult;
-                        lblContextMenu4_File.Text = "cnt(" + cnt + ") success=" + success_cnt + " error=" + error_cnt;
-                    });
+                    state.readResult = readResult; state.read_success = read_success; state.cnt = cnt; state.error_cnt = error_cnt; state.success_cnt = success_cnt;
+                    this.Invoke(new MethodInvoker(state.ShowResultCounts));
                 }
                 catch
                 {
@@ -1044,11 +956,7 @@ namespace Example
                 }
             }
             g_contextMenu4_read_flg = false;
-            this.Invoke((MethodInvoker)delegate ()
-            {
-                lblContextMenu4.Text = "READ: data=" + g_read_target;
-                comboContextMenu4.Text = g_read_target;
-            });
+            this.Invoke(new MethodInvoker(state.ApplyUserMemoryRead));
         }
 
         void AccessExecThread_contextMenu5_read()
@@ -1058,6 +966,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
+            Menu5ReadState state = new Menu5ReadState(); state.Owner = this;
             while (g_ReadPanel_Visible_flg == true && read_success == false)
             {
                 cnt++;
@@ -1073,11 +982,8 @@ namespace Example
                 }
                 try
                 {
-                    this.Invoke((MethodInvoker)delegate ()
-                    {
-                        lblContextMenu5.Text = read_success ? ("READ: data=" + readResult) : readResult;
-                        lblContextMenu5_File.Text = "cnt(" + cnt + ") success=" + success_cnt + " error=" + error_cnt;
-                    });
+                    state.readResult = readResult; state.read_success = read_success; state.cnt = cnt; state.error_cnt = error_cnt; state.success_cnt = success_cnt;
+                    this.Invoke(new MethodInvoker(state.ShowResultCounts));
                 }
                 catch
                 {
@@ -1085,42 +991,7 @@ namespace Example
                 }
             }
             g_contextMenu5_read_flg = false;
-            this.Invoke((MethodInvoker)delegate ()
-            {
-                lblContextMenu5.Text = "READ: data=" + g_read_target;
-                StreamReader reader;
-                string filename = "common/passwordlist.txt";
-                // When both passwords are all zeros the default list is used; otherwise the custom
-                // list is used.
-                if (g_contextMenu5_read_Access_Password == "00000000" &&
-                    g_contextMenu5_read_kill_Password == "00000000")
-                {
-                    reader = new StreamReader( filename, 
-                                             System.Text.Encoding.GetEncoding("Shift_JIS"));
-                }
-                else
-                {
-                    reader = new StreamReader("common/passwordcustom.txt",
-                                              System.Text.Encoding.GetEncoding("Shift_JIS"));
-                }
-                String str;
-                int line_num = 0;
-                int target_line_num = 0;
-                comboContextMenu5.Items.Clear();
-                while ((str = reader.ReadLine()) != null)
-                {
-                    line_num = line_num + 1;
-                    String[] arr = str.Split(',');
-                    if (arr.Length < 2) continue;
-                    comboContextMenu5.Items.Add(arr[0]);
-                    // Selects the entry whose second field matches what was read. With no match
-                    // the first entry is selected.
-                    if (arr[1].Equals(g_read_target)) target_line_num = line_num - 1;
-                }
-                reader.Close();
-                comboContextMenu5.Items.Add("(manual input)");
-                comboContextMenu5.SelectedIndex = target_line_num;
-            });
+            this.Invoke(new MethodInvoker(state.ApplyPasswordRead));
         }
 
         void update_TotalSeconds()

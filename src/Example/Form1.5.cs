@@ -4,6 +4,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using System.Linq;
+using RWxL2106_demo_app;
 using LLRP;
 
 namespace Example
@@ -180,6 +181,61 @@ namespace Example
             }
             //listView1は全て描画
             this.BeginInvoke(new MethodInvoker(updater.UpdateReadStatus));
+        }
+
+        //taglist[i]をlistView1_bufへコピー（初回は行を追加）
+        private void copy_taglist2listView1_buf(int i)
+        {
+            lock (g_copy_taglist_lockObject)
+            {
+                if (taglist[i].listViewID == -1)
+                {
+                    listView1_buf.Add(new LISTVIEW1_BUF());
+                    g_listView1_buf_Count = listView1_buf.Count;
+                    // get_taglistID and FinishEpcWrite find the tag by its row index.
+                    taglist[i].listViewID = g_listView1_buf_Count - 1;
+                    taglist[i].RegFilter = taglist[i].listViewID;
+                }
+                LISTVIEW1_BUF buf = listView1_buf[taglist[i].listViewID];
+                buf.Number = (taglist[i].listViewID + 1).ToString(); // listView1_MouseClick parses it back
+                buf.Epc = taglist[i].Epc;
+                buf.ReadCnt = taglist[i].MaxCnt.ToString();
+                buf.ReadCntBar = new string('|', Math.Min(taglist[i].Cnt, 15));
+                buf.rssi = taglist[i].Rssi.ToString();
+                buf.rssiBar = new string('|', Math.Max(0, Math.Min(20, (taglist[i].Rssi + 100) / 4)));
+                buf.Antenna = taglist[i].Antenna.ToString();
+                buf.Channel = taglist[i].Channel.ToString();
+                buf.UserMemory = (g_read_mode_0inv_1mem == 1) ? taglist[i].UserMemory : taglist[i].ArrayText;
+                buf.TID = taglist[i].TID;
+                buf.APassword = taglist[i].APassword;
+                buf.KPassword = taglist[i].KPassword;
+                buf.Comment = taglist[i].Comment;
+            }
+        }
+
+        //listView1_bufの内容をlistView1へ反映（UIスレッドから呼ぶ）
+        private void copy_listView1_buf2listView1()
+        {
+            lock (g_copy_taglist_lockObject)
+            {
+                listView1.BeginUpdate();
+                for (int i = 0; i < listView1_buf.Count; i++)
+                {
+                    LISTVIEW1_BUF buf = listView1_buf[i];
+                    string[] text = { buf.Number, buf.Epc, buf.ReadCnt, buf.ReadCntBar, buf.rssi, buf.rssiBar, buf.Antenna,
+                        buf.Channel, buf.UserMemory, buf.TID, buf.APassword, buf.KPassword, buf.Comment };
+                    if (i >= listView1.Items.Count)
+                    {
+                        listView1.Items.Add(new ListViewItem(text));
+                        continue;
+                    }
+                    for (int k = 0; k < text.Length; k++)
+                    {
+                        if (listView1.Items[i].SubItems[k].Text != text[k]) listView1.Items[i].SubItems[k].Text = text[k];
+                    }
+                }
+                listView1.EndUpdate();
+            }
         }
 
         public void Csv_WriteLine(string msg, int ant)
@@ -668,6 +724,32 @@ namespace Example
                     Log_WriteLine("タグポピュレーション変更：" + num);
                 }
             }
+        }
+
+        private void OthersPanel_CloseButton_Click(object sender, EventArgs e)
+        {
+            OthersPanel.Visible = false;
+            startButton.Enabled = true;
+            stopButton.Enabled = true;
+            SetPanel.Enabled = true;
+        }
+
+        //マージン測定 開始レベル（最大出力から0.5dBm刻み）
+        private void OthersPanel_cmbMarginStart_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (OthersPanel_cmbMarginStart.SelectedIndex < 0) return; // Items.Clear()中
+            g_MarginTest_start_tenthdBm = g_max_powerlevel - 5 * OthersPanel_cmbMarginStart.SelectedIndex;
+            ini["OTHERS", "MarginTest_start_tenthdBm"] = g_MarginTest_start_tenthdBm.ToString();
+            Log_WriteLine("マージン測定 開始レベル変更：" + g_MarginTest_start_tenthdBm + "tenth dBm");
+        }
+
+        //マージン測定 ステップ（0.5/1.0/1.5/2.0 dB）
+        private void OthersPanel_cmbMarginStep_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (OthersPanel_cmbMarginStep.SelectedIndex < 0) return;
+            g_MarginTest_step_tenthdBm = 5 * (OthersPanel_cmbMarginStep.SelectedIndex + 1);
+            ini["OTHERS", "MarginTest_step_tenthdBm"] = g_MarginTest_step_tenthdBm.ToString();
+            Log_WriteLine("マージン測定 ステップ変更：" + g_MarginTest_step_tenthdBm + "tenth dBm");
         }
 
         //read/write password

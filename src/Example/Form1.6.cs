@@ -1023,6 +1023,150 @@ namespace Example
             g_contextMenu4_read_EPC = tmp_EPC;
             g_contextMenu4_read_flg = true;
         }
+
+        private void usermemory_write()
+        {
+            // 文字列入力はASCIIの16進数に変換し、指定バイト数まで0で埋める
+            String data = UserPanel_BoxHex.Text;
+            if (UserPanel_RadioStr.Checked)
+            {
+                data = BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes(UserPanel_BoxStr.Text)).Replace("-", "");
+            }
+            data = data.PadRight(g_usr_bytes * 2, '0');
+            if (!check_access_data(data))
+            {
+                MessageBox_Show_And_Log("ﾕｰｻﾞﾒﾓﾘの入力に誤りがあります。" + data);
+                return;
+            }
+            show_ReadPanel(UserPanel, g_contextMenu4_read_EPC + " メモリ書込中...", true);
+            g_contextMenu4_write_DATA = data;
+            g_contextMenu4_write_flg = true;
+        }
+
+        // 読取・書込中パネルを対象パネルの上に表示する（Continueは書込のみ）
+        private void show_ReadPanel(Panel panel, String title, bool write_flg)
+        {
+            panel.Enabled = false;
+            ReadPanel.Size = panel.Size;
+            ReadPanel.Location = panel.Location;
+            ReadPanel.Visible = true;
+            g_ReadPanel_Visible_flg = true;
+            ReadPanel_ContinueButton.Enabled = write_flg;
+            ReadPanel_ContinueButton.Visible = write_flg;
+            g_ReadPanel_Continue_flg = false;
+            ReadPanel_lblTitle.Text = title;
+            ReadPanel_lblResut.Text = "";
+            ReadPanel.BringToFront();
+            ReadPanel.Refresh();
+            startButton.Enabled = false;
+            stopButton.Enabled = false;
+            SetPanel.Enabled = false;
+        }
+
+        #region パスワード書換ウィンドウ
+        private void contextMenu5_pass_change_Click(object sender, EventArgs e)
+        {
+            String tmp_EPC = listView1.Items[g_listView1_selected_item_ID].SubItems[1].Text;
+            PassPanel_lblTitle.Text = "パスワード書換  －  対象EPC：" + tmp_EPC;
+            Log_WriteLine(PassPanel_lblTitle.Text);
+            PassPanel_textKill.Text = "";
+            PassPanel_textAccess.Text = "";
+            PassPanel_OkButton.Text = "パスワード読込";
+            show_ReadPanel(PassPanel, tmp_EPC + " メモリ読取中...", false);
+            // The EPC is stored before the flag is raised, as in usermemory_read.
+            g_contextMenu5_read_EPC = tmp_EPC;
+            g_contextMenu5_read_flg = true;
+        }
+
+        private void PassPanel_OkButton_Click(object sender, EventArgs e)
+        {
+            if (PassPanel_OkButton.Text == "パスワード読込")
+            {
+                show_ReadPanel(PassPanel, g_contextMenu5_read_EPC + " メモリ読取中...", false);
+                g_contextMenu5_read_flg = true;
+                return;
+            }
+            // キルパスワード、アクセスパスワードの順に8桁の16進数（大文字）
+            foreach (TextBox box in new TextBox[] { PassPanel_textKill, PassPanel_textAccess })
+            {
+                if (!Regex.IsMatch(box.Text, "^[0-9A-F]{8}$", RegexOptions.ECMAScript))
+                {
+                    MessageBox_Show_And_Log("パスワードの入力に誤りがあります。" + box.Text);
+                    return;
+                }
+            }
+            show_ReadPanel(PassPanel, g_contextMenu5_read_EPC + " メモリ書込中...", true);
+            g_contextMenu5_write_DATA = PassPanel_textKill.Text + PassPanel_textAccess.Text;
+            g_contextMenu5_write_flg = true;
+        }
+
+        // PassPanel、LockPanel、KillPanelの閉じるボタン共通
+        private void PassPanel_CloseButton_Click(object sender, EventArgs e)
+        {
+            ((Control)sender).Parent.Visible = false;
+            startButton.Enabled = true;
+            stopButton.Enabled = true;
+            SetPanel.Enabled = true;
+        }
+        #endregion
+
+        #region ロック・キルウィンドウ
+        private void contextMenu6_lock_change_Click(object sender, EventArgs e)
+        {
+            open_access_panel(LockPanel, LockPanel_lblTitle, "ロック");
+        }
+
+        private void contextMenu7_kill_change_Click(object sender, EventArgs e)
+        {
+            open_access_panel(KillPanel, KillPanel_lblTitle, "キル");
+        }
+
+        private void open_access_panel(Panel panel, System.Windows.Forms.Label title, String name)
+        {
+            title.Text = name + "  －  対象EPC：" + listView1.Items[g_listView1_selected_item_ID].SubItems[1].Text;
+            Log_WriteLine(title.Text);
+            panel.Visible = true;
+            panel.Enabled = true;
+            panel.BringToFront();
+            startButton.Enabled = false;
+            stopButton.Enabled = false;
+            SetPanel.Enabled = false;
+        }
+
+        private void LockPanel_OkButton_Click(object sender, EventArgs e)
+        {
+            g_contextMenu6_write_Name = LockPanel_cmbMB.SelectedIndex;
+            g_contextMenu6_write_Action = LockPanel_cmbAction.SelectedIndex;
+            g_contextMenu6_read_EPC = listView1.Items[g_listView1_selected_item_ID].SubItems[1].Text;
+            show_ReadPanel(LockPanel, g_contextMenu6_read_EPC + " ロック実行中...", true);
+            g_contextMenu6_write_flg = true;
+        }
+
+        private void LockPanel_VerifyButton_Click(object sender, EventArgs e)
+        {
+            LockPanel_pictureBox.Visible = !LockPanel_pictureBox.Visible;
+        }
+
+        private void KillPanel_OkButton_Click(object sender, EventArgs e)
+        {
+            g_contextMenu7_read_EPC = listView1.Items[g_listView1_selected_item_ID].SubItems[1].Text;
+            show_ReadPanel(KillPanel, g_contextMenu7_read_EPC + " キル実行中...", true);
+            g_contextMenu7_write_flg = true;
+        }
+
+        // 各パネルのログボタン共通：access.logを開く
+        private void EpcPanel_LogButton_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(AppDomain.CurrentDomain.BaseDirectory + "access.log");
+            }
+            catch (Exception ex)
+            {
+                MessageBox_Show_And_Log("access.logを開けませんでした。" + ex.Message);
+            }
+        }
+        #endregion
     }
 
 }

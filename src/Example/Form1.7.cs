@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Text;
+using RWxL2106_demo_app;
 
 namespace Example
 {
@@ -520,7 +521,7 @@ namespace Example
 				Owner.lblActiveReads.Text = "(アクティブ：" + ActiveCnt + ")";
 				Owner.lblTotalReadsTxt.Text = "合計リスト数：" + Form1.listView1_buf.Count.ToString();
 				Owner.Text = Form1.g_model_name + Form1.g_app_title + Form1.g_VERSION + Form1.g_model_type_mode + " (読取開始中)";
-				Owner.change_listView1_column_header(Form1.g_Access_0r1e2t3u4i);
+				new UserMemoryLabels { Owner = Owner, Index = Form1.g_Access_0r1e2t3u4i }.UpdateLabels();
 			}
 		}
 	}

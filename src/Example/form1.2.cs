@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Threading;
+using RWxL2106_demo_app;
 
 namespace Example
 {
@@ -152,6 +153,19 @@ namespace Example
                 case 15: OthersPanel_cmbMarginStep.SelectedIndex = 2; break;
                 case 20: OthersPanel_cmbMarginStep.SelectedIndex = 3; break;
                 default: OthersPanel_cmbMarginStep.SelectedIndex = 1; g_MarginTest_step_tenthdBm = 10; break;
+            }
+        }
+
+        //マージン測定の履歴ヘッダ：4回ごとの出力レベル（4文字）を空白区切りで並べる
+        private void change_MarginTest_Text()
+        {
+            g_MarginTest_Text = "";
+            for (int i = 0; i < ARRAY_SIZE / 4; i++)
+            {
+                int level = g_MarginTest_start_tenthdBm + i * g_MarginTest_step_tenthdBm;
+                if (level > g_max_powerlevel) break;
+                if (i > 0) g_MarginTest_Text += " ";
+                g_MarginTest_Text += (level / 10).ToString("D2") + "." + (level % 10);
             }
         }
         private void SetPanel_cmbUsr_SelectedIndex()
@@ -535,11 +549,11 @@ namespace Example
                     {
                         // The reader is pinged at most about once per second; within a second of
                         // the last successful ping, the request goes straight to HTTP.
-                        int msec = RsClass[0].CalcTickSpan(RsClass[0].GetTickCount(), g_last_ping_success_msec);
+                        int msec = CalcTickSpan(GetTickCount(), g_last_ping_success_msec);
                         if (msec >= 1000)
                         {
                             if (ping(g_ip_address)) {
-                                g_last_ping_success_msec = RsClass[0].GetTickCount();
+                                g_last_ping_success_msec = GetTickCount();
                             }
                             else
                             {
