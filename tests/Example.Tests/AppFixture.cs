@@ -21,16 +21,21 @@ namespace Example.Tests
     public class AppFixture : IDisposable
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        public readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+        public readonly string Bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
         public readonly string IniPath;
         public readonly string LogPath;
         public Reader Http;
         public Form1 Form;
         HttpListener listener;
+        Thread ui;
         volatile bool closing;
 
         public AppFixture()
         {
+            // Form1 appends file names to BaseDirectory, which ends in a separator when the program
+            // runs as Example.exe; the test runner's domain under Mono gives it without one.
+            AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", Any).GetValue(AppDomain.CurrentDomain);
+            setup.ApplicationBase = Bin;
             string name = AppDomain.CurrentDomain.FriendlyName;
             name = name.Substring(0, name.IndexOf("."));
             string work = Path.Combine(Path.GetTempPath(), "example-tests-" + Guid.NewGuid().ToString("N"));
@@ -38,16 +43,18 @@ namespace Example.Tests
             IniPath = Path.Combine(work, name + ".ini");
             LogPath = Path.Combine(Bin, name + ".log");
             File.Copy(Path.Combine(Bin, "Example.ini"), IniPath);
+            File.Delete(LogPath);
             Environment.CurrentDirectory = work;
             Http = Reader.Load(Path.Combine(Bin, "tags.txt"));
             listener = ReaderHttpServer.Start(Http, "http://127.0.0.1:8888/");
 
-            Thread ui = new Thread(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, null));
+            ui = new Thread(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, null));
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
             WaitUntil(() => OpenForms().OfType<Form1>().Any(f => f.IsHandleCreated && f.Visible));
             Form = OpenForms().OfType<Form1>().First();
+            WaitUntil(() => File.Exists(LogPath) && Log().Contains("setGpiEnable()")); // the end of Form1_Load
             Ui(() => { });
             Thread closer = new Thread(AnswerMessageBoxes) { IsBackground = true };
             closer.Start();
@@ -96,6 +103,58 @@ namespace Example.Tests
             }
         }
 
+        public void Click(string button) { Ui(() => Control<Button>(button).PerformClick()); }
+        public string Text(string control) { return Ui(() => Control<System.Windows.Forms.Control>(control).Text); }
+        public void Type(string textBox, string text)
+        {
+            Ui(() =>
+            {
+                TextBox box = Control<TextBox>(textBox);
+                box.Text = text;
+                typeof(System.Windows.Forms.Control).GetMethod("OnLostFocus", Any).Invoke(box, new object[] { EventArgs.Empty });
+            });
+        }
+        public void Select(string comboBox, int index) { Ui(() => Control<ComboBox>(comboBox).SelectedIndex = index); }
+        public string[][] Rows()
+        {
+            return Ui(() => Control<ListView>("listView1").Items.Cast<ListViewItem>()
+                .Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray()).ToArray());
+        }
+
+        /// <summary>Start, wait until the list shows rows that pass the check, Stop and wait for the buttons.</summary>
+        public string[][] Read(Func<string[][], bool> done)
+        {
+            Click("startButton");
+            string[][] rows = null;
+            WaitUntil(() => Get<int>("g_readstatus") == 1 && done(rows = Rows()), 40000);
+            Stop();
+            return rows;
+        }
+        public void Stop()
+        {
+            if (Get<int>("g_readstatus") == 1) Click("stopButton");
+            WaitUntil(() => Get<int>("g_readstatus") == 0 && Ui(() => Control<RadioButton>("SetPanel_RadioInv").Enabled));
+        }
+
+        /// <summary>Right-clicks a row as a user does and picks an item of the context menu.</summary>
+        public void Menu(int row, string item)
+        {
+            Ui(() =>
+            {
+                ListView list = Control<ListView>("listView1");
+                list.Items[row].Selected = true;
+                typeof(System.Windows.Forms.Control).GetMethod("OnMouseClick", Any).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+            });
+            Ui(() => { Control<ContextMenuStrip>("contextMenu").Close(); });
+            Ui(() => Get<ToolStripMenuItem>(item).PerformClick());
+        }
+
+        public void ResetTags()
+        {
+            Http.Tags.Clear();
+            Http.Tags.AddRange(Reader.Load(Path.Combine(Bin, "tags.txt")).Tags);
+        }
+
         public string Log()
         {
             using (var s = new FileStream(LogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
@@ -104,6 +163,8 @@ namespace Example.Tests
 
         public void Dispose()
         {
+            if (!Form.IsDisposed) Ui(() => Form.Close());
+            ui.Join(10000);
             closing = true;
             listener.Close();
         }
