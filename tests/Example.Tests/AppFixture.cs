@@ -133,7 +133,12 @@ namespace Example.Tests
         public void Stop()
         {
             if (Get<int>("g_readstatus") == 1) Click("stopButton");
-            WaitUntil(() => Get<int>("g_readstatus") == 0 && Ui(() => Control<RadioButton>("SetPanel_RadioInv").Enabled));
+            Stopped();
+        }
+        /// <summary>Waits until reading has ended and the buttons are back.</summary>
+        public void Stopped(int ms = 20000)
+        {
+            WaitUntil(() => Get<int>("g_readstatus") == 0 && Ui(() => Control<RadioButton>("SetPanel_RadioInv").Enabled), ms);
         }
 
         /// <summary>Right-clicks a row as a user does and picks an item of the context menu.</summary>
