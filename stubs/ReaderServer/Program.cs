@@ -37,7 +37,7 @@ namespace ReaderStandIn
                 HttpListenerContext ctx;
                 try { ctx = listener.GetContext(); }
                 catch (Exception) { return; }   // listener closed
-                ThreadPool.QueueUserWorkItem(_ => Answer(ctx, reader));
+                Answer(ctx, reader);
             }
         }
 

@@ -36,6 +36,8 @@ namespace Example.Tests
             // runs as Example.exe; the test runner's domain under Mono gives it without one.
             AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", Any).GetValue(AppDomain.CurrentDomain);
             setup.ApplicationBase = Bin;
+            // The runner's own threads wait on the pool, and the HTTP client and server need it too.
+            ThreadPool.SetMinThreads(32, 32);
             string name = AppDomain.CurrentDomain.FriendlyName;
             name = name.Substring(0, name.IndexOf("."));
             string work = Path.Combine(Path.GetTempPath(), "example-tests-" + Guid.NewGuid().ToString("N"));
@@ -113,6 +115,11 @@ namespace Example.Tests
                 box.Text = text;
                 typeof(System.Windows.Forms.Control).GetMethod("OnLostFocus", Any).Invoke(box, new object[] { EventArgs.Empty });
             });
+        }
+        /// <summary>A user's click on a check box (under Mono only a click raises CheckStateChanged).</summary>
+        public void Toggle(string checkBox)
+        {
+            Ui(() => typeof(System.Windows.Forms.Control).GetMethod("OnClick", Any).Invoke(Control<CheckBox>(checkBox), new object[] { EventArgs.Empty }));
         }
         public void Select(string comboBox, int index) { Ui(() => Control<ComboBox>(comboBox).SelectedIndex = index); }
         public string[][] Rows()

@@ -86,6 +86,147 @@ namespace Example.Tests
             Assert.Equal(new[] { 2, 5, 8 }, Epcs.Take(3).Select(firstStep).ToArray());
             Assert.DoesNotContain(rows, r => r[1] == Epcs[3]);
             Assert.Equal(190, app.Http.Antennas[1].PowerLevel);
+            app.Select("SetPanel_cmbLevel", 8); // back to 20.0 dBm
+        }
+
+        [Fact]
+        public void Job05_RefusedInputShowsItsMessageAndKeepsTheOldValue()
+        {
+            var refused = new[]
+            {
+                new[] { "OthersPanel_TextDwel", "5", "0", "アンテナ送信時間の入力に誤りがあります。5" },
+                new[] { "OthersPanel_TextSens", "-100", "-99", "受信感度の入力に誤りがあります。-100" },
+                new[] { "OthersPanel_TextPopu", "65536", "32", "タグポピュレーションの入力に誤りがあります。65536" },
+                new[] { "SetPanel_TextPass", "1234abcd", "00000000", "アクセスパスワードが分からない場合は 00000000 を入力してください。1234abcd" },
+                new[] { "SetPanel_textFilter", "30083", "", "EPCフィルタの入力に誤りがあります。" },
+                new[] { "SetPanel_textFilter", "3008-33G2", "", "EPCフィルタの入力に誤りがあります。" },
+            };
+            foreach (string[] r in refused)
+            {
+                int before = Count(app.Log(), r[3]);
+                app.Type(r[0], r[1]);
+                Assert.Equal(before + 1, Count(app.Log(), r[3]));
+                Assert.Equal(r[2], app.Text(r[0]));
+            }
+            string ini = File.ReadAllText(app.IniPath);
+            Assert.Contains("dwelltime=0", ini);
+            Assert.Contains("access_password=0000-0000", ini);
+        }
+
+        static int Count(string text, string part) { return text.Split(new[] { part }, StringSplitOptions.None).Length - 1; }
+
+        [Fact]
+        public void Job05_SettingsReachTheReaderAndTheIni()
+        {
+            app.Click("startButton");
+            AppFixture.WaitUntil(() => app.Rows().Length == 4);
+            app.Select("SetPanel_cmbChannel", 3);
+            app.Select("SetPanel_cmbSuppress", 1);
+            app.Select("SetPanel_cmbLevel", 12);
+            app.Select("SetPanel_cmbReadMode", 2);
+            app.Toggle("SetPanel_chkAnt2");
+            app.Type("SetPanel_textFilter", "3008-33B2");
+            Reader r0 = app.Http;
+            Assert.Equal(new[] { 3, 1, 2, 180, 0 }, new[] { r0.ChannelIndex, r0.Session, r0.ModeIndex, r0.Antennas[1].PowerLevel, r0.Antennas[2].AntennaStatus });
+            Assert.Equal("300833B2", r0.Filters[1].FilterStatus == 1 ? r0.Filters[1].Mask.ToUpper() : "");
+            app.Stop();
+
+            app.Click("SetPanel_btnOthers");
+            Assert.False(app.Ui(() => app.Control<Button>("startButton").Enabled));
+            app.Type("OthersPanel_TextDwel", "20");
+            app.Type("OthersPanel_TextPopu", "16");
+            app.Type("OthersPanel_TextSens", "-70");
+            app.Select("OthersPanel_cmbMarginStart", 4);
+            app.Select("OthersPanel_cmbMarginStep", 3);
+            app.Click("OthersPanel_CloseButton");
+            Assert.True(app.Ui(() => app.Control<Button>("startButton").Enabled && !app.Control<Panel>("OthersPanel").Visible));
+
+            string ini = File.ReadAllText(app.IniPath);
+            foreach (string kv in new[] { "channel_index=3", "session=1", "level_tenth_dbm=180", "ant2_use=0", "modeindex=2", "epc_filter_flg=1",
+                "epc_filter_string=300833B2", "dwelltime=20", "tag_population=16", "filter_rssi=-70", "MarginTest_start_tenthdBm=220", "MarginTest_step_tenthdBm=20" })
+                Assert.Contains(kv, ini);
+
+            // back to the shipped settings
+            app.Select("SetPanel_cmbChannel", 0);
+            app.Select("SetPanel_cmbSuppress", 0);
+            app.Select("SetPanel_cmbLevel", 8);
+            app.Select("SetPanel_cmbReadMode", 1);
+            app.Toggle("SetPanel_chkAnt2");
+            app.Type("SetPanel_textFilter", "");
+            app.Type("OthersPanel_TextDwel", "0");
+            app.Type("OthersPanel_TextPopu", "32");
+            app.Type("OthersPanel_TextSens", "-99");
+            app.Select("OthersPanel_cmbMarginStart", 28);
+            app.Select("OthersPanel_cmbMarginStep", 1);
+        }
+
+        [Fact]
+        public void Job06_CopyPutsTabSeparatedRowsOnTheClipboard()
+        {
+            string[][] rows = app.Read(r => r.Length == 4);
+            app.Menu(1, "contextMenu1_one_epc_copy");
+            string header = "No\tEPC\tﾘｰﾄﾞ数\tRSSI\tｱﾝﾃﾅID\tﾁｬﾈﾙID\tﾘｰﾄﾞ数履歴\r\n";
+            string[] lines = Clipboard().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(header, lines[0] + "\r\n");
+            Assert.Equal(2, lines.Length);
+            string[] r1 = rows[1];
+            Assert.StartsWith(string.Join("\t", r1[0], r1[1], r1[2], r1[4], r1[6], r1[7]) + "\t", lines[1]);
+            Assert.Equal(6 + 40, lines[1].Split('\t').Length - 1); // six columns and the 40 history counts, each closed by a tab
+            app.Menu(0, "contextMenu2_all_epc_copy");
+            Assert.Equal(new[] { "No" }.Concat(rows.Select(r => r[0])), Clipboard().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Split('\t')[0]));
+        }
+
+        static string Clipboard()
+        {
+            string text = null;
+            var t = new System.Threading.Thread(() => text = System.Windows.Forms.Clipboard.GetText());
+            t.SetApartmentState(System.Threading.ApartmentState.STA);
+            t.Start();
+            t.Join();
+            return text;
+        }
+
+        void ReadOver(string address, Reader reader)
+        {
+            app.Type("SetPanel_TextIpAddress", address);
+            int http = app.Http.TotalRounds, rounds = reader.TotalRounds;
+            string[][] rows = app.Read(r => r.Length == 4 && r.All(c => c[8].Trim('.') != ""));
+            Assert.Equal(Epcs.OrderBy(e => e), rows.Select(r => r[1]).OrderBy(e => e));
+            app.Ui(() => app.Control<RadioButton>("SetPanel_RadioMem").Checked = true);
+            rows = app.Read(r => r.Length == 4 && r.All(c => c[9] != ""));
+            app.Ui(() => app.Control<RadioButton>("SetPanel_RadioInv").Checked = true);
+            Assert.Equal("E20034120123456789AB0002", rows.Single(r => r[1] == Epcs[1])[9]);
+            Assert.True(reader.TotalRounds > rounds);
+            Assert.Equal(http, app.Http.TotalRounds);
+            app.Type("SetPanel_TextIpAddress", "127.0.0.1");
+        }
+
+        [Fact]
+        public void Job12_SerialReaderReadsTheSame()
+        {
+            app.Ui(() => app.Control<TextBox>("SetPanel_TextIpAddress").GetType().GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(app.Control<TextBox>("SetPanel_TextIpAddress"), new object[] { EventArgs.Empty }));
+            Assert.Equal("127.0.0.1", app.Ui(() => app.Control<ComboBox>("SetPanel_cmbIp").Visible ? app.Control<ComboBox>("SetPanel_cmbIp").Items[0].ToString() : ""));
+            app.Ui(() => app.Control<ComboBox>("SetPanel_cmbIp").Visible = false);
+            ReadOver("COM3", Reader.Get("COM3"));
+        }
+
+        [Fact]
+        public void Job13_LlrpReaderReadsTheSame()
+        {
+            ReadOver("127.0.0.1:5084", Reader.Get("127.0.0.1:5084"));
+        }
+
+        [Fact]
+        public void Job14_CloseStopsReadingAndResetsTheReader()
+        {
+            app.Click("startButton");
+            AppFixture.WaitUntil(() => app.Rows().Length == 4);
+            int resets = app.Http.ResetCount;
+            app.Ui(() => app.Form.Close());
+            Assert.True(app.Form.IsDisposed);
+            Assert.False(app.Http.Running);
+            Assert.Equal(resets + 1, app.Http.ResetCount);
         }
     }
 }
