@@ -186,6 +186,171 @@ namespace Example.Tests
             return text;
         }
 
+        // ---- tag access (context menu 3 to 7); each access appends to access.log ----
+
+        string AccessLog()
+        {
+            string path = app.Bin + "access.log";
+            return File.Exists(path) ? File.ReadAllText(path, System.Text.Encoding.GetEncoding("shift_jis")) : "";
+        }
+
+        int RowOf(string epc)
+        {
+            if (!app.Rows().Any(r => r[1] == epc)) app.Read(r => r.Any(c => c[1] == epc));
+            return Array.FindIndex(app.Rows(), r => r[1] == epc);
+        }
+
+        void Visible(string panel) { AppFixture.WaitUntil(() => app.Ui(() => app.Control<Panel>(panel).Visible && app.Control<Panel>(panel).Enabled)); }
+
+        /// <summary>Presses OK and waits until the access ends; a failing write repeats until the read panel is closed.</summary>
+        void Run(string okButton, string flag, string failure = null)
+        {
+            string panel = okButton.Replace("_OkButton", "");
+            app.Click(okButton);
+            if (failure != null)
+            {
+                AppFixture.WaitUntil(() => app.Text("ReadPanel_lblResut").Contains(failure));
+                app.Click("ReadPanel_CloseButton");
+            }
+            AppFixture.WaitUntil(() => !app.Get<bool>(flag));
+            AppFixture.WaitUntil(() => app.Ui(() => !app.Control<Panel>("ReadPanel").Visible && app.Control<Panel>(panel).Enabled)); // after its message
+        }
+
+        [Fact]
+        public void Job07_EpcRewriteChangesTheTagAndTheList()
+        {
+            app.ResetTags();
+            string log = AccessLog();
+            app.Menu(RowOf(Epcs[3]), "contextMenu3_epc_change");
+            Visible("EpcPanel");
+            Assert.Equal(new[] { "1234", "5678", "9ABC", "DEF0", "" }, new[] { 1, 2, 3, 4, 5 }.Select(i => app.Text("EpcPanel_Box" + i)));
+            foreach (string bad in new[] { "abcd", "123" })
+            {
+                app.Ui(() => app.Control<TextBox>("EpcPanel_Box1").Text = bad);
+                app.Click("EpcPanel_OkButton");
+                Assert.Contains("EPCの入力に誤りがあります。" + bad, app.Log());
+            }
+            string[] boxes = { "ABCD", "0000", "1111", "2222", "3333", "4444" };
+            app.Ui(() => { for (int i = 0; i < 6; i++) app.Control<TextBox>("EpcPanel_Box" + (i + 1)).Text = boxes[i]; });
+            Run("EpcPanel_OkButton", "g_contextMenu3_write_flg");
+            Assert.Contains(app.Rows(), r => r[1] == "ABCD-0000-1111-2222-3333-4444");
+            Assert.NotNull(app.Http.Find("ABCD00001111222233334444"));
+            Assert.Null(app.Http.Find("123456789ABCDEF0"));
+            string added = AccessLog().Substring(log.Length);
+            Assert.Contains("[READ ] Epc=1234-5678-9ABC-DEF0", added);
+            Assert.Contains("[WRITE] Epc=1234-5678-9ABC-DEF0 MBank=1(EPC ) startWord=1 writeData=0x3000ABCD00001111222233334444", added);
+            app.ResetTags();
+        }
+
+        [Fact]
+        public void Job08_UserMemoryReadsAndWritesAsHexAndAsText()
+        {
+            app.ResetTags();
+            app.Menu(RowOf(Epcs[0]), "contextMenu4_usermemory_change");
+            Visible("UserPanel");
+            Assert.StartsWith("5441472D4F4E45", app.Text("UserPanel_BoxHex"));
+            Assert.Equal("TAG-ONE", app.Text("UserPanel_BoxStr"));
+            app.Ui(() => app.Control<TextBox>("UserPanel_BoxHex").Text = "41424344");
+            Run("UserPanel_OkButton", "g_contextMenu4_write_flg");
+            Assert.StartsWith("41424344000000", app.Http.Find(Epcs[0].Replace("-", "")).User);
+
+            // as text, with Continue: the write repeats until the read panel is closed
+            app.Ui(() => { app.Control<RadioButton>("UserPanel_RadioStr").Checked = true; app.Control<TextBox>("UserPanel_BoxStr").Text = "XYZ"; });
+            app.Click("UserPanel_OkButton");
+            app.Click("ReadPanel_ContinueButton");
+            AppFixture.WaitUntil(() => app.Text("ReadPanel_lblResut").Contains("成功回数：3"));
+            app.Click("ReadPanel_CloseButton");
+            AppFixture.WaitUntil(() => !app.Get<bool>("g_contextMenu4_write_flg"));
+            Assert.StartsWith("58595A00", app.Http.Find(Epcs[0].Replace("-", "")).User);
+
+            app.Menu(RowOf(Epcs[0]), "contextMenu4_usermemory_change");
+            Visible("UserPanel");
+            Assert.Equal("XYZ", app.Text("UserPanel_BoxStr"));
+            app.Click("UserPanel_CloseButton");
+        }
+
+        [Fact]
+        public void Job09_PasswordsAreReadAndRewritten()
+        {
+            app.ResetTags();
+            app.Menu(RowOf(Epcs[1]), "contextMenu5_pass_change");
+            Visible("PassPanel");
+            Assert.Equal(new[] { "00000000", "00000000" }, new[] { app.Text("PassPanel_textKill"), app.Text("PassPanel_textAccess") });
+            app.Ui(() => app.Control<TextBox>("PassPanel_textKill").Text = "1111aaaa");
+            app.Click("PassPanel_OkButton");
+            Assert.Contains("パスワードの入力に誤りがあります。1111aaaa", app.Log());
+            app.Ui(() => { app.Control<TextBox>("PassPanel_textKill").Text = "1111AAAA"; app.Control<TextBox>("PassPanel_textAccess").Text = "2222BBBB"; });
+            Run("PassPanel_OkButton", "g_contextMenu5_write_flg");
+            Tag tag = app.Http.Find(Epcs[1].Replace("-", ""));
+            Assert.Equal(new[] { "1111AAAA", "2222BBBB" }, new[] { tag.KillPassword, tag.AccessPassword });
+            app.Click("PassPanel_CloseButton");
+
+            app.Menu(RowOf(Epcs[1]), "contextMenu5_pass_change");
+            Visible("PassPanel");
+            Assert.Equal(new[] { "1111AAAA", "2222BBBB" }, new[] { app.Text("PassPanel_textKill"), app.Text("PassPanel_textAccess") });
+            app.Click("PassPanel_CloseButton");
+            app.ResetTags();
+        }
+
+        void WriteUser(string hex, string failure = null)
+        {
+            app.Menu(RowOf(Epcs[0]), "contextMenu4_usermemory_change");
+            Visible("UserPanel");
+            app.Ui(() => app.Control<TextBox>("UserPanel_BoxHex").Text = hex);
+            Run("UserPanel_OkButton", "g_contextMenu4_write_flg", failure);
+            app.Click("UserPanel_CloseButton");
+        }
+
+        void Lock(int action)
+        {
+            app.Menu(RowOf(Epcs[0]), "contextMenu6_lock_change");
+            Visible("LockPanel");
+            app.Select("LockPanel_cmbMB", 4);
+            app.Select("LockPanel_cmbAction", action);
+            Run("LockPanel_OkButton", "g_contextMenu6_write_flg");
+            app.Click("LockPanel_CloseButton");
+        }
+
+        [Fact]
+        public void Job10_LockedUserMemoryNeedsTheAccessPassword()
+        {
+            app.ResetTags();
+            string log = AccessLog();
+            app.Http.Find(Epcs[0].Replace("-", "")).AccessPassword = "CAFE0001";
+            app.Type("SetPanel_TextPass", "CAFE0001");
+            Lock(1);
+            app.Type("SetPanel_TextPass", "12345678");
+            WriteUser("11110000", "WRITE_ERROR");
+            app.Type("SetPanel_TextPass", "CAFE0001");
+            WriteUser("22220000");
+            Assert.StartsWith("22220000", app.Http.Find(Epcs[0].Replace("-", "")).User);
+            Lock(3);
+            WriteUser("33330000", "WRITE_ERROR");
+            Assert.StartsWith("22220000", app.Http.Find(Epcs[0].Replace("-", "")).User);
+            Assert.Contains("[LOCK ] Epc=" + Epcs[0], AccessLog().Substring(log.Length));
+            app.Type("SetPanel_TextPass", "00000000");
+            app.ResetTags();
+        }
+
+        [Fact]
+        public void Job11_KillNeedsTheKillPassword()
+        {
+            app.ResetTags();
+            app.Menu(RowOf(Epcs[2]), "contextMenu7_kill_change");
+            Visible("KillPanel");
+            app.Type("KillPanel_TextKill", "00000000");
+            Run("KillPanel_OkButton", "g_contextMenu7_write_flg", "KILL_ERROR");
+            Assert.False(app.Http.Find(Epcs[2].Replace("-", "")).Killed);
+            app.Type("KillPanel_TextKill", "12345678");
+            Run("KillPanel_OkButton", "g_contextMenu7_write_flg");
+            app.Click("KillPanel_CloseButton");
+            Assert.True(app.Http.Find(Epcs[2].Replace("-", "")).Killed);
+            Assert.Contains("[KILL ] Epc=" + Epcs[2], AccessLog());
+            string[][] rows = app.Read(r => r.Length == 3 && r.All(c => c[8].Trim('.') != ""));
+            Assert.DoesNotContain(rows, r => r[1] == Epcs[2]);
+            app.ResetTags();
+        }
+
         void ReadOver(string address, Reader reader)
         {
             app.Type("SetPanel_TextIpAddress", address);
