@@ -726,14 +726,6 @@ namespace Example
             }
         }
 
-        private void OthersPanel_CloseButton_Click(object sender, EventArgs e)
-        {
-            OthersPanel.Visible = false;
-            startButton.Enabled = true;
-            stopButton.Enabled = true;
-            SetPanel.Enabled = true;
-        }
-
         //マージン測定 開始レベル（最大出力から0.5dBm刻み）
         private void OthersPanel_cmbMarginStart_SelectedIndexChanged(object sender, EventArgs e)
         {

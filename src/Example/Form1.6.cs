@@ -1100,7 +1100,7 @@ namespace Example
             g_contextMenu5_write_flg = true;
         }
 
-        // PassPanel、LockPanel、KillPanelの閉じるボタン共通
+        // PassPanel、LockPanel、KillPanel、OthersPanelの閉じるボタン共通
         private void PassPanel_CloseButton_Click(object sender, EventArgs e)
         {
             ((Control)sender).Parent.Visible = false;

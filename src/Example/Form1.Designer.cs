@@ -1674,7 +1674,7 @@ namespace Example {
             this.OthersPanel_CloseButton.TabIndex = 13;
             this.OthersPanel_CloseButton.Text = "閉じる";
             this.OthersPanel_CloseButton.UseVisualStyleBackColor = true;
-            this.OthersPanel_CloseButton.Click += new System.EventHandler(this.OthersPanel_CloseButton_Click);
+            this.OthersPanel_CloseButton.Click += new System.EventHandler(this.PassPanel_CloseButton_Click);
             // 
             // SensorTag_label
             // 

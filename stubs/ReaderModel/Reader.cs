@@ -111,7 +111,6 @@ namespace ReaderStandIn
         public int ResetCount;
         public List<TagReport> Pending;       // a one-shot round's tags waiting for the next getlist
         public string PendingStatus = "";
-        public List<string> Requests = new List<string>();   // last urls processed (at most 1000)
 
         private int hop;
         private readonly object sync = new object();
@@ -142,12 +141,6 @@ namespace ReaderStandIn
                 }
                 return r;
             }
-        }
-
-        /// <summary>Forgets the shared reader of a key, so the next Get loads a fresh one.</summary>
-        public static void Forget(string key)
-        {
-            lock (sharedLock) shared.Remove(key ?? "");
         }
 
         public static string DefaultTagFile()
@@ -244,8 +237,6 @@ namespace ReaderStandIn
         {
             lock (sync)
             {
-                Requests.Add(url);
-                if (Requests.Count > 1000) Requests.RemoveAt(0);
                 return HttpApi.Process(this, url);
             }
         }

@@ -200,7 +200,12 @@ namespace Example.Tests
             return Array.FindIndex(app.Rows(), r => r[1] == epc);
         }
 
-        void Visible(string panel) { AppFixture.WaitUntil(() => app.Ui(() => app.Control<Panel>(panel).Visible && app.Control<Panel>(panel).Enabled)); }
+        /// <summary>Waits until the panel shows, after the read that opens it.</summary>
+        void Visible(string panel)
+        {
+            AppFixture.WaitUntil(() => !app.Get<bool>("g_contextMenu3_read_flg") && !app.Get<bool>("g_contextMenu4_read_flg") && !app.Get<bool>("g_contextMenu5_read_flg")
+                && app.Ui(() => !app.Control<Panel>("ReadPanel").Visible && app.Control<Panel>(panel).Visible && app.Control<Panel>(panel).Enabled));
+        }
 
         /// <summary>Presses OK and waits until the access ends; a failing write repeats until the read panel is closed.</summary>
         void Run(string okButton, string flag, string failure = null)
@@ -361,6 +366,8 @@ namespace Example.Tests
             rows = app.Read(r => r.Length == 4 && r.All(c => c[9] != ""));
             app.Ui(() => app.Control<RadioButton>("SetPanel_RadioInv").Checked = true);
             Assert.Equal("E20034120123456789AB0002", rows.Single(r => r[1] == Epcs[1])[9]);
+            WriteUser("A1B2C3D4");
+            Assert.StartsWith("A1B2C3D4", reader.Find(Epcs[0].Replace("-", "")).User);
             Assert.True(reader.TotalRounds > rounds);
             Assert.Equal(http, app.Http.TotalRounds);
             app.Type("SetPanel_TextIpAddress", "127.0.0.1");
