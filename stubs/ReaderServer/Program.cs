@@ -45,6 +45,7 @@ namespace ReaderStandIn
         {
             try
             {
+                ctx.Response.KeepAlive = false; // one request a connection: a stuck connection is never reused
                 var id = ctx.User == null ? null : ctx.User.Identity as HttpListenerBasicIdentity;
                 if (id == null || id.Name != User || id.Password != Password)
                 {

@@ -124,10 +124,15 @@ namespace Example.Tests
             app.Select("SetPanel_cmbSuppress", 1);
             app.Select("SetPanel_cmbLevel", 12);
             app.Select("SetPanel_cmbReadMode", 2);
+            app.Click("SetPanel_lvlUpButton");
             app.Toggle("SetPanel_chkAnt2");
+            app.Select("SetPanel_cmbReadSec", 6);
+            app.Select("SetPanel_cmbCycle", 6);
+            app.Toggle("SetPanel_chkPsave");
             app.Type("SetPanel_textFilter", "3008-33B2");
             Reader r0 = app.Http;
-            Assert.Equal(new[] { 3, 1, 2, 180, 0 }, new[] { r0.ChannelIndex, r0.Session, r0.ModeIndex, r0.Antennas[1].PowerLevel, r0.Antennas[2].AntennaStatus });
+            Assert.Equal(new[] { 3, 1, 2, 190, 0, 60, 60, 10 }, new[] { r0.ChannelIndex, r0.Session, r0.ModeIndex, r0.Antennas[1].PowerLevel,
+                r0.Antennas[2].AntennaStatus, r0.StopTimer, r0.StopCounter, r0.PsaveTimer });
             Assert.Equal("300833B2", r0.Filters[1].FilterStatus == 1 ? r0.Filters[1].Mask.ToUpper() : "");
             app.Stop();
 
@@ -142,7 +147,8 @@ namespace Example.Tests
             Assert.True(app.Ui(() => app.Control<Button>("startButton").Enabled && !app.Control<Panel>("OthersPanel").Visible));
 
             string ini = File.ReadAllText(app.IniPath);
-            foreach (string kv in new[] { "channel_index=3", "session=1", "level_tenth_dbm=180", "ant2_use=0", "modeindex=2", "epc_filter_flg=1",
+            foreach (string kv in new[] { "channel_index=3", "session=1", "level_tenth_dbm=190", "ant2_use=0", "modeindex=2", "epc_filter_flg=1",
+                "max_read_sec=60", "max_read_counter=60", "psave_timer=10",
                 "epc_filter_string=300833B2", "dwelltime=20", "tag_population=16", "filter_rssi=-70", "MarginTest_start_tenthdBm=220", "MarginTest_step_tenthdBm=20" })
                 Assert.Contains(kv, ini);
 
@@ -152,6 +158,9 @@ namespace Example.Tests
             app.Select("SetPanel_cmbLevel", 8);
             app.Select("SetPanel_cmbReadMode", 1);
             app.Toggle("SetPanel_chkAnt2");
+            app.Select("SetPanel_cmbReadSec", 0);
+            app.Select("SetPanel_cmbCycle", 0);
+            app.Toggle("SetPanel_chkPsave");
             app.Type("SetPanel_textFilter", "");
             app.Type("OthersPanel_TextDwel", "0");
             app.Type("OthersPanel_TextPopu", "32");
