@@ -34,6 +34,14 @@ namespace Example.Tests
             Assert.Equal("127.0.0.1", app.Text("SetPanel_TextIpAddress"));
             Assert.True(app.Ui(() => app.Control<CheckBox>("SetPanel_chkAnt2").Checked));
             Assert.Equal("20.0 dBm", app.Text("SetPanel_cmbLevel"));
+
+            // a second copy finds the running one's mutex, says so and closes
+            var second = new System.Threading.Thread(() => Application.Run(new Form1()));
+            second.SetApartmentState(System.Threading.ApartmentState.STA);
+            second.Start();
+            Assert.True(second.Join(20000));
+            Assert.Equal(4, app.Get<int>("g_CONNECT_ERROR"));
+            Assert.False(app.Form.IsDisposed);
         }
 
         [Fact]
