@@ -3,7 +3,9 @@
 // "User" with password "Pass" is answered, any other request gets 401.
 // Usage: mono ReaderServer.exe [tagfile] [prefix]   (prefix default http://127.0.0.1:8888/)
 using System;
+using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
@@ -15,13 +17,12 @@ namespace ReaderStandIn
         public const string User = "User", Password = "Pass";
 
         /// <summary>Starts serving the reader on the prefix (e.g. http://127.0.0.1:8888/) on a
-        /// background thread; stop it with the returned listener's Close().</summary>
-        public static HttpListener Start(Reader reader, string prefix)
+        /// background thread; stop it with the returned listener's Stop(). Plain blocking sockets,
+        /// one request a connection: Mono's HttpListener stops handing on requests under load.</summary>
+        public static TcpListener Start(Reader reader, string prefix)
         {
-            var listener = new HttpListener();
-            listener.Prefixes.Add(prefix);
-            listener.AuthenticationSchemes = AuthenticationSchemes.Basic;
-            listener.Realm = "reader";
+            Uri uri = new Uri(prefix);
+            var listener = new TcpListener(IPAddress.Parse(uri.Host), uri.Port);
             listener.Start();
             var thread = new Thread(() => Serve(listener, reader));
             thread.IsBackground = true;
@@ -30,42 +31,51 @@ namespace ReaderStandIn
             return listener;
         }
 
-        static void Serve(HttpListener listener, Reader reader)
+        static void Serve(TcpListener listener, Reader reader)
         {
-            while (listener.IsListening)
+            while (true)
             {
-                HttpListenerContext ctx;
-                try { ctx = listener.GetContext(); }
-                catch (Exception) { return; }   // listener closed
-                Answer(ctx, reader);
+                Socket client;
+                try { client = listener.AcceptSocket(); }
+                catch (Exception) { return; }   // listener stopped
+                using (client)
+                {
+                    try { Answer(client, reader); }
+                    catch (Exception e) { Console.Error.WriteLine("ReaderServer: " + e.Message); }
+                }
             }
         }
 
-        static void Answer(HttpListenerContext ctx, Reader reader)
+        static void Answer(Socket client, Reader reader)
         {
-            try
+            client.ReceiveTimeout = 2000;
+            client.SendTimeout = 2000;
+            // A GET has no body: the request ends with its blank line.
+            var request = new StringBuilder();
+            byte[] buffer = new byte[4096];
+            while (request.ToString().IndexOf("\r\n\r\n", StringComparison.Ordinal) < 0)
             {
-                ctx.Response.KeepAlive = false; // one request a connection: a stuck connection is never reused
-                var id = ctx.User == null ? null : ctx.User.Identity as HttpListenerBasicIdentity;
-                if (id == null || id.Name != User || id.Password != Password)
-                {
-                    ctx.Response.StatusCode = 401;
-                    ctx.Response.AddHeader("WWW-Authenticate", "Basic realm=\"reader\"");
-                    ctx.Response.Close();
-                    return;
-                }
-                byte[] body = Encoding.ASCII.GetBytes(reader.Process(ctx.Request.RawUrl));
-                ctx.Response.StatusCode = 200;
-                ctx.Response.ContentType = "application/json";
-                ctx.Response.ContentLength64 = body.Length;
-                ctx.Response.OutputStream.Write(body, 0, body.Length);
-                ctx.Response.Close();
+                int n = client.Receive(buffer);
+                if (n == 0) return;
+                request.Append(Encoding.ASCII.GetString(buffer, 0, n));
             }
-            catch (Exception e)
+            string[] lines = request.ToString().Split(new[] { "\r\n" }, StringSplitOptions.None);
+            string[] requestLine = lines[0].Split(' ');
+            string expected = "Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes(User + ":" + Password));
+            bool authorized = lines.Any(l => l.StartsWith("Authorization:", StringComparison.OrdinalIgnoreCase)
+                && l.Substring("Authorization:".Length).Trim() == expected);
+            string status = "200 OK", headers = "Content-Type: application/json\r\n", body = "";
+            if (!authorized)
             {
-                Console.Error.WriteLine("ReaderServer: " + e.Message);
-                try { ctx.Response.Abort(); } catch (Exception) { }
+                status = "401 Unauthorized";
+                headers = "WWW-Authenticate: Basic realm=\"reader\"\r\n";
             }
+            else body = reader.Process(requestLine.Length > 1 ? requestLine[1] : "/");
+            byte[] bytes = Encoding.ASCII.GetBytes(body);
+            client.Send(Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\n" + headers
+                + "Content-Length: " + bytes.Length + "\r\nConnection: close\r\n\r\n"));
+            client.Send(bytes);
+            client.Shutdown(SocketShutdown.Send);
         }
     }
 
@@ -76,7 +86,7 @@ namespace ReaderStandIn
             string file = args.Length > 0 ? args[0] : Reader.DefaultTagFile();
             string prefix = args.Length > 1 ? args[1] : ReaderHttpServer.DefaultPrefix;
             Reader reader = Reader.Load(file);
-            HttpListener listener = ReaderHttpServer.Start(reader, prefix);
+            TcpListener listener = ReaderHttpServer.Start(reader, prefix);
             Console.WriteLine("ReaderServer listening on " + prefix + " (" + reader.Tags.Count + " tags from " + file + ")");
             Thread.Sleep(Timeout.Infinite);
             GC.KeepAlive(listener);

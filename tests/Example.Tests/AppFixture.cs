@@ -26,7 +26,7 @@ namespace Example.Tests
         public readonly string LogPath;
         public Reader Http;
         public Form1 Form;
-        HttpListener listener;
+        System.Net.Sockets.TcpListener listener;
         Thread ui;
         volatile bool closing;
 
@@ -178,7 +178,7 @@ namespace Example.Tests
             if (!Form.IsDisposed) Ui(() => Form.Close());
             ui.Join(10000);
             closing = true;
-            listener.Close();
+            listener.Stop();
         }
     }
 }

@@ -410,7 +410,7 @@ namespace Example.Tests
         public void Job14_CloseStopsReadingAndResetsTheReader()
         {
             app.Click("startButton");
-            AppFixture.WaitUntil(() => app.Rows().Length == 4);
+            AppFixture.WaitUntil(() => app.Get<int>("g_readstatus") == 1 && app.Rows().Length == 4);
             int resets = app.Http.ResetCount;
             app.Ui(() => app.Form.Close());
             Assert.True(app.Form.IsDisposed);
