@@ -3,7 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -26,7 +26,7 @@ namespace Example.Tests
         public readonly string LogPath;
         public Reader Http;
         public Form1 Form;
-        System.Net.Sockets.TcpListener listener;
+        TcpListener listener;
         Thread ui;
         volatile bool closing;
 
