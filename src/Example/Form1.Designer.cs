@@ -893,6 +893,7 @@ namespace Example {
             // 
             // SetPanel_lblFilter
             // 
+            this.SetPanel_lblFilter.AutoSize = true;
             this.SetPanel_lblFilter.Location = new System.Drawing.Point(10, 426);
             this.SetPanel_lblFilter.Name = "SetPanel_lblFilter";
             this.SetPanel_lblFilter.Size = new System.Drawing.Size(185, 20);
