@@ -300,9 +300,8 @@ namespace Example
             // line and wrapped to be safe for use by the background threads.
             g_stream_log_sync = System.IO.TextWriter.Synchronized((TextWriter)(new System.IO.StreamWriter(s, false, System.Text.Encoding.GetEncoding("shift_jis")) { AutoFlush = true }));
 
-            // The ini path is relative to the current directory, while the log and csv use the
-            // application directory; these differ if the program is started from elsewhere.
-            ini = new IniFile("./" + ini_file_name + ".ini");
+            // The ini, like the log and csv, lies in the application directory.
+            ini = new IniFile(top_path + ini_file_name + ".ini");
 
 
 
@@ -316,7 +315,7 @@ namespace Example
             g_level_tenth_dbm = read_ini("RF", "level_tenth_dbm", 0, 300, 200);
             g_channel_index = read_ini("RF", "channel_index", 0, 13, 0);
 
-            string wav_file = System.IO.Path.GetFileNameWithoutExtension(ini_file_name) + ".wav";
+            string wav_file = top_path + System.IO.Path.GetFileNameWithoutExtension(ini_file_name) + ".wav";
             if (System.IO.File.Exists(wav_file))
                 g_demo_wav = new SoundPlayer(wav_file);
             Log_WriteLine("------------------------------------------------------------");

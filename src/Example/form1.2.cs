@@ -381,9 +381,10 @@ namespace Example
 
         private bool ping(string ip) {
             try {
-                Ping p = new Ping();
-                PingReply reply = p.Send(ip, 1250); 
-                 return (reply.Status == IPStatus.Success);
+                using (Ping p = new Ping()) {
+                    PingReply reply = p.Send(ip, 1250); 
+                    return (reply.Status == IPStatus.Success);
+                }
             }
             catch {
                 return false;
@@ -441,10 +442,12 @@ namespace Example
         {
             string response = "";
             int timeout = 2000;
+            WebClientWithTimeout webClient = null;
+            Stream stream = null;
 
             try
             {
-                WebClientWithTimeout webClient = new WebClientWithTimeout();
+                webClient = new WebClientWithTimeout();
                 webClient.Timeout = timeout; //2秒のタイムアウト
                 // Proxyのチェックルーチンを高速化する対策
                 // さらに、request.Proxyにnullを入れるとプロキシのチェックを行わないので高速になる。
@@ -453,7 +456,7 @@ namespace Example
                 if (user != "")
                     webClient.Credentials = new NetworkCredential(user, pass);
 
-                var stream = webClient.OpenRead("http://" + ip + ":" + port + url);
+                stream = webClient.OpenRead("http://" + ip + ":" + port + url);
                 //StreamReaderのコンストラクタにはResponseStreamとエンコードを指定する
                 var sr = new StreamReader(stream, Encoding.GetEncoding("us-ascii"));
                 response = sr.ReadToEnd().ToString();
@@ -467,6 +470,11 @@ namespace Example
                 // to check the parsed code. The line layout matches what json_get expects.
                 response = "{\r\n\"response\":\"9999\"\r\n\"message\":\"exception_occured\"\r\n}";
             }
+            finally
+            {
+                if (stream != null) stream.Close();
+                if (webClient != null) webClient.Dispose();
+            }
             return response;
         }
 
@@ -474,9 +482,10 @@ namespace Example
         {
             string response = "";
             int timeout = 2000;
+            System.Net.Sockets.TcpClient c = null;
 
             try {
-                System.Net.Sockets.TcpClient c = new System.Net.Sockets.TcpClient();
+                c = new System.Net.Sockets.TcpClient();
                 c.SendTimeout = timeout; c.ReceiveTimeout = timeout;
                 byte[] buf = new byte[30000];
 
@@ -512,6 +521,9 @@ namespace Example
             }
             catch {
                 response = "{\r\n\"response\":\"9999\"\r\n\"message\":\"exception_occured\"\r\n}";
+            }
+            finally {
+                if (c != null) c.Close();
             }
             return response;
         }

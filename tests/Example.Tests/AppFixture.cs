@@ -42,9 +42,9 @@ namespace Example.Tests
             name = name.Substring(0, name.IndexOf("."));
             string work = Path.Combine(Path.GetTempPath(), "example-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(work);
-            IniPath = Path.Combine(work, name + ".ini");
+            IniPath = Path.Combine(Bin, name + ".ini");
             LogPath = Path.Combine(Bin, name + ".log");
-            File.Copy(Path.Combine(Bin, "Example.ini"), IniPath);
+            File.Copy(Path.Combine(Bin, "shipped", "Example.ini"), IniPath, true);
             File.Delete(LogPath);
             Environment.CurrentDirectory = work;
             Http = Reader.Load(Path.Combine(Bin, "tags.txt"));
