@@ -25,7 +25,7 @@ namespace Example
             //初期化
             updater.ActiveCnt = 0;      //連続確認中のタグ数
             int Total_taglist_Cnt = 0;
-            updater.g_cnt_per_sec = 0;
+            updater.cnt_per_sec = 0;
             updater.lblTotalSeconds_text = "";
 
             // The total is rebuilt from each tag's MaxCnt on every call, not added to, so it must
@@ -157,11 +157,11 @@ namespace Example
             {
                 // Rate = total reads × 1000 / total ms. For example, counts 30, 20 and 10 over
                 // 1000 ms each give 60 × 1000 / 3000 = 20 per second. Integer division truncates.
-                updater.g_cnt_per_sec = (g_cnt_per_sec_subCnt[0] + g_cnt_per_sec_subCnt[1] + g_cnt_per_sec_subCnt[2]) * 1000 / (g_cnt_per_sec_subSpan[0] + g_cnt_per_sec_subSpan[1] + g_cnt_per_sec_subSpan[2]);
+                updater.cnt_per_sec = (g_cnt_per_sec_subCnt[0] + g_cnt_per_sec_subCnt[1] + g_cnt_per_sec_subCnt[2]) * 1000 / (g_cnt_per_sec_subSpan[0] + g_cnt_per_sec_subSpan[1] + g_cnt_per_sec_subSpan[2]);
             }
             else
             {
-                updater.g_cnt_per_sec = 0;
+                updater.cnt_per_sec = 0;
             }
 
 

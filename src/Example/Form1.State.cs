@@ -143,7 +143,7 @@ namespace Example
 
 		private static string g_resetModule_ErrMsg = "";
 
-		private sealed class UserMemoryLabels
+		private sealed class BankHeaderLabels
 		{
 			public Form1 Owner;
 			public int Index;
@@ -246,7 +246,7 @@ namespace Example
 			}
 		}
 
-		private sealed class Menu4WriteState
+		private sealed class UserMemoryWriteResult
 		{
 			public string writeResult;
 			public int cnt;
@@ -277,7 +277,7 @@ namespace Example
 			}
 		}
 
-		private sealed class Menu5WriteState
+		private sealed class PasswordWriteResult
 		{
 			public string writeResult;
 			public int cnt;
@@ -429,7 +429,7 @@ namespace Example
 			}
 		}
 
-		private sealed class Menu4ReadState
+		private sealed class UserMemoryReadResult
 		{
 			public string readResult;
 			public bool read_success;
@@ -466,7 +466,7 @@ namespace Example
 			}
 		}
 
-		private sealed class Menu5ReadState
+		private sealed class PasswordReadResult
 		{
 			public string readResult;
 			public bool read_success;
@@ -504,7 +504,7 @@ namespace Example
 		private sealed class ReadStatusUpdater
 		{
 			public int ActiveCnt;
-			public int g_cnt_per_sec;
+			public int cnt_per_sec;
 			public string lblTotalSeconds_text;
 			public Form1 Owner;
 
@@ -515,13 +515,13 @@ namespace Example
 				Owner.copy_listView1_buf2listView1();
 				// Runs on the UI thread; the counters it reads are statics written elsewhere, so
 				// the text is a snapshot of that moment.
-				lblTotalSeconds_text = "( 経過秒数： " + Form1.g_total_sec_host + "秒 )\u3000合計リード数：" + Form1.g_total_cnt + "\u3000リード数/秒：" + string.Format("{0,2}", g_cnt_per_sec) + Form1.g_read_target_label;
+				lblTotalSeconds_text = "( 経過秒数： " + Form1.g_total_sec_host + "秒 )\u3000合計リード数：" + Form1.g_total_cnt + "\u3000リード数/秒：" + string.Format("{0,2}", cnt_per_sec) + Form1.g_read_target_label;
 				Form1.Log_WriteLine(lblTotalSeconds_text);
 				Owner.lblTotalSeconds.Text = lblTotalSeconds_text;
 				Owner.lblActiveReads.Text = "(アクティブ：" + ActiveCnt + ")";
 				Owner.lblTotalReadsTxt.Text = "合計リスト数：" + Form1.listView1_buf.Count.ToString();
 				Owner.Text = Form1.g_model_name + Form1.g_app_title + Form1.g_VERSION + Form1.g_model_type_mode + " (読取開始中)";
-				new UserMemoryLabels { Owner = Owner, Index = Form1.g_Access_0r1e2t3u4i }.UpdateLabels();
+				new BankHeaderLabels { Owner = Owner, Index = Form1.g_Access_0r1e2t3u4i }.UpdateLabels();
 			}
 		}
 	}

@@ -751,7 +751,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
-            Menu4WriteState state = new Menu4WriteState(); state.Owner = this;
+            UserMemoryWriteResult state = new UserMemoryWriteResult(); state.Owner = this;
             while (g_ReadPanel_Visible_flg == true && (success_flg == false || g_ReadPanel_Continue_flg == true))
             {
                 cnt++;
@@ -785,7 +785,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
-            Menu5WriteState state = new Menu5WriteState(); state.Owner = this;
+            PasswordWriteResult state = new PasswordWriteResult(); state.Owner = this;
             while (g_ReadPanel_Visible_flg == true && (success_flg == false || g_ReadPanel_Continue_flg == true))
             {
                 cnt++;
@@ -932,7 +932,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
-            Menu4ReadState state = new Menu4ReadState(); state.Owner = this;
+            UserMemoryReadResult state = new UserMemoryReadResult(); state.Owner = this;
             while (g_ReadPanel_Visible_flg == true && read_success == false)
             {
                 cnt++;
@@ -966,7 +966,7 @@ namespace Example
             int cnt = 0;
             int error_cnt = 0;
             int success_cnt = 0;
-            Menu5ReadState state = new Menu5ReadState(); state.Owner = this;
+            PasswordReadResult state = new PasswordReadResult(); state.Owner = this;
             while (g_ReadPanel_Visible_flg == true && read_success == false)
             {
                 cnt++;
