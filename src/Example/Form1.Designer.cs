@@ -2060,11 +2060,11 @@ namespace Example {
             stopButton.Enabled = false;
             SetPanel.Enabled = false;
         }
-        public int read_ini_int(string p_section, string p_key, int p_min, int p_max, int p_default)
+        public int read_ini_int(string p_file, string p_key, int p_min, int p_max, int p_default)
         {
             try
             {
-                string content = System.IO.File.ReadAllText(p_section + ".ini");
+                string content = System.IO.File.ReadAllText(p_file + ".ini");
                 string[] lines = content.Split('\n');
                 string txt = "";
                 for (int i = 0; i < lines.Length; i++)
@@ -2083,7 +2083,7 @@ namespace Example {
                         Log_WriteLine("★★★ ERROR: read_ini_int() " + p_key + "'s value is out of range: " + txt);
                         return p_default;
                     }
-                    Log_WriteLine("read_ini_int() success. " + p_section + " " + p_key + "=" + value);
+                    Log_WriteLine("read_ini_int() success. " + p_file + " " + p_key + "=" + value);
                     return value;
                 }
                 Log_WriteLine("read_ini_int() " + p_key + " doesn't exist. use default: " + p_default);
@@ -2091,19 +2091,19 @@ namespace Example {
             }
             catch
             {
-                Log_WriteLine("read_ini_int() " + p_key + " file not found:" + p_section + ".ini use default: " + p_default);
+                Log_WriteLine("read_ini_int() " + p_key + " file not found:" + p_file + ".ini use default: " + p_default);
                 return p_default;
             }
         }
 
-        private bool write_ini_str(string p_section, string p_key, string p_value)
+        private bool write_ini_str(string p_file, string p_key, string p_value)
         {
             try
             {
                 string content = "";
-                if (System.IO.File.Exists(p_section + ".ini"))
+                if (System.IO.File.Exists(p_file + ".ini"))
                 {
-                    content = System.IO.File.ReadAllText(p_section + ".ini", System.Text.Encoding.UTF8);
+                    content = System.IO.File.ReadAllText(p_file + ".ini", System.Text.Encoding.UTF8);
                 }
                 string[] lines = content.Split('\n');
                 bool foundFlg = false;
@@ -2127,7 +2127,7 @@ namespace Example {
                         newContent = newContent + "\n" + p_key + "=" + p_value;
                     }
                 }
-                System.IO.File.WriteAllText(p_section + ".ini", newContent);
+                System.IO.File.WriteAllText(p_file + ".ini", newContent);
                 Log_WriteLine("write_ini_str() OK: " + p_key + "=" + p_value);
                 return true;
             }

@@ -1084,7 +1084,7 @@ namespace Example
         /// Maps the UI action (0 unlock, 1 lock, 2 perma unlock, 3 perma lock) to the payload
         /// privilege codes 3, 0, 1, 2. Any other action gets 3, the same code as unlock.
         /// </summary>
-        private int display_LockPayloadPrivilege(int Action_0u1l2pu3pl)
+        private int get_LockPayloadPrivilege(int Action_0u1l2pu3pl)
         {
             switch (Action_0u1l2pu3pl)
             {

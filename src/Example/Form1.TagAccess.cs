@@ -474,8 +474,8 @@ namespace Example
                     {
                         ss = 0x3f;
                     }
-                    Char ss1 = Convert.ToChar(ss);
-                    after_str += ss1.ToString();
+                    Char ch = Convert.ToChar(ss);
+                    after_str += ch.ToString();
                 }
             }
             return after_str;
@@ -494,14 +494,14 @@ namespace Example
             {
                 // Reads the two hex digits at positions 3–4 of the TID as a number and uses its
                 // decimal form as the key in the ini "vendor" section.
-                int tid = Convert.ToInt32(tmp_tid.Substring(3, 2), 16);
-                if (tid >= 1)
+                int vendor_no = Convert.ToInt32(tmp_tid.Substring(3, 2), 16);
+                if (vendor_no >= 1)
                 {
-                    tmp_str = ini["vendor", tid.ToString()];
+                    tmp_str = ini["vendor", vendor_no.ToString()];
                     // For vendor number 1, the three digits at positions 5–7 pick a more specific
                     // name from "vendor_impinj" when an entry exists; otherwise the general vendor
                     // name is kept.
-                    if (tid == 1)
+                    if (vendor_no == 1)
                     {
                         if (ini["vendor_impinj", tmp_tid.Substring(5, 3)] != "")
                         {
@@ -946,7 +946,7 @@ namespace Example
             String tmp_EPC = listView1.Items[g_listView1_selected_item_ID].SubItems[1].Text;
 
             // Mod by R2W/R3W EPC長を変える
-            int tmp_int2 = tmp_EPC.Replace("-", "").Length / 2;
+            int tmp_epc_byte_len = tmp_EPC.Replace("-", "").Length / 2;
             ReadPanel.Size = EpcPanel.Size;     // Add by R2W/R3W
             ReadPanel.Location = EpcPanel.Location;
             ReadPanel.Visible = true;
@@ -957,7 +957,7 @@ namespace Example
             stopButton.Enabled = false;
             SetPanel.Enabled = false;
             EpcPanel_lblTitle.Text = "EPC書換  －  対象EPC：" + tmp_EPC +
-            "\n(EPC長：" + tmp_int2 + "バイト)";    // Mod by R2W/R3W
+            "\n(EPC長：" + tmp_epc_byte_len + "バイト)";    // Mod by R2W/R3W
             ReadPanel_lblTitle.Text = tmp_EPC + " メモリ読取中...";
             ReadPanel_lblResut.Text = "";
             ReadPanel.BringToFront();

@@ -62,7 +62,7 @@ namespace Example
                 if (LlrpClient.deleteAccessSpec() == false) goto lbError;
                 // The lock spec is limited to the second EPC filter only when g_epc_filter_flg2 is
                 // 1. Otherwise an empty filter is passed.
-                if (LlrpClient.addAccessSpec(5, Name_0k1a2e3t4u, display_LockPayloadPrivilege(Action_0u1l2pu3pl), 0, g_access_password, g_epc_filter_flg2 == 1 ? g_epc_filter_string2 : "", "") == false) goto lbError;
+                if (LlrpClient.addAccessSpec(5, Name_0k1a2e3t4u, get_LockPayloadPrivilege(Action_0u1l2pu3pl), 0, g_access_password, g_epc_filter_flg2 == 1 ? g_epc_filter_string2 : "", "") == false) goto lbError;
                 if (LlrpClient.enableAccessSpec() == false) goto lbError;
             }
 
@@ -589,12 +589,12 @@ namespace Example
                 }
             }
             update_listview1_text();
-            int restSec = CalcTickSpan(GetTickCount(), tickInvCycleStart);
-            Log_WriteLine("UpdateListViewThread_sub_read() getList()... ms=" + restSec);
-            restSec = g_ms_loop_cycle - restSec;
-            if (restSec < 0) restSec = 0;
-            Log_WriteLine("UpdateListViewThread_sub_read() Sleep()...   ms=" + restSec);
-            Thread.Sleep(restSec);
+            int restMs = CalcTickSpan(GetTickCount(), tickInvCycleStart);
+            Log_WriteLine("UpdateListViewThread_sub_read() getList()... ms=" + restMs);
+            restMs = g_ms_loop_cycle - restMs;
+            if (restMs < 0) restMs = 0;
+            Log_WriteLine("UpdateListViewThread_sub_read() Sleep()...   ms=" + restMs);
+            Thread.Sleep(restMs);
             sound_play_if_read();
 
         } // UpdateListViewThread_sub_read()
@@ -686,7 +686,7 @@ namespace Example
 
         void change_Epc_2nd_word()
         {
-            string Epc = ""; // _MEM_BANK_EPC の除外EPCがある場合に除外EPCと異なる単語値にする
+            string new_2nd_word = ""; // _MEM_BANK_EPC の除外EPCがある場合に除外EPCと異なる単語値にする
             // The second character of the second EPC word is parsed as one hex digit, so it must
             // be 0-9 or A-F or Convert.ToInt32 throws.
             int word = Convert.ToInt32(g_write_Epc_2nd_word[1].ToString(), 16); // 2バイト目の下位4bit
@@ -698,11 +698,11 @@ namespace Example
             word += (g_contextMenu3_write_EPC_byte_len / 2) * 8; // 初期値+7までのワード数を求める
             // Keeps the last two characters of the old word, so g_write_Epc_2nd_word must be at
             // least four characters long.
-            Epc = word.ToString("X2") + g_write_Epc_2nd_word.Substring(2, 2); // 1バイトをHEXへ変換
-            if (Epc != g_write_Epc_2nd_word)
+            new_2nd_word = word.ToString("X2") + g_write_Epc_2nd_word.Substring(2, 2); // 1バイトをHEXへ変換
+            if (new_2nd_word != g_write_Epc_2nd_word)
             {
-                Log_WriteLine("change_Epc_2nd_word() before=" + g_write_Epc_2nd_word + " after:" + Epc);
-                g_write_Epc_2nd_word = Epc;
+                Log_WriteLine("change_Epc_2nd_word() before=" + g_write_Epc_2nd_word + " after:" + new_2nd_word);
+                g_write_Epc_2nd_word = new_2nd_word;
             }
         }
 

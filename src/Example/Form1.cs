@@ -273,8 +273,8 @@ namespace Example
             // A zero timeout only tests the named mutex; a second copy of the program gets false
             // and closes before opening the log, csv or ini files, so the files of the running
             // copy are left alone.
-            bool has2 = g_lock_Mutex.WaitOne(0, false);
-            if (has2 == false)
+            bool has_lock = g_lock_Mutex.WaitOne(0, false);
+            if (has_lock == false)
             {
                 MessageBox.Show("アプリケーションは既に起動しています。");
                 // Sets the connection error code to 4 before closing, so whatever later reads
@@ -294,11 +294,11 @@ namespace Example
             // Substring throw.
             ini_file_name = ini_file_name.Substring(0, ini_file_name.IndexOf("."));
 
-            string s = top_path + System.IO.Path.GetFileNameWithoutExtension(ini_file_name) + ".log";
+            string log_file = top_path + System.IO.Path.GetFileNameWithoutExtension(ini_file_name) + ".log";
 
             // The log file is overwritten on each start, written in Shift_JIS, flushed on every
             // line and wrapped to be safe for use by the background threads.
-            g_stream_log_sync = System.IO.TextWriter.Synchronized((TextWriter)(new System.IO.StreamWriter(s, false, System.Text.Encoding.GetEncoding("shift_jis")) { AutoFlush = true }));
+            g_stream_log_sync = System.IO.TextWriter.Synchronized((TextWriter)(new System.IO.StreamWriter(log_file, false, System.Text.Encoding.GetEncoding("shift_jis")) { AutoFlush = true }));
 
             // The ini, like the log and csv, lies in the application directory.
             ini = new IniFile(top_path + ini_file_name + ".ini");
@@ -572,40 +572,40 @@ namespace Example
         /// </summary>
         void change_g_VERSION_to_datetime()
         {
-            string[] g_VERSION_array = g_VERSION.Split('.');
-            if (g_VERSION_array[0].Length == 3)
+            string[] version_array = g_VERSION.Split('.');
+            if (version_array[0].Length == 3)
             {
                 // A three-digit major such as 103 is shown as 1.03; two digits become 0.NN and one
                 // digit 0.0N.
-                g_VERSION_array[0] = g_VERSION_array[0].Substring(0, 1) + "." + g_VERSION_array[0].Substring(1, 2);
+                version_array[0] = version_array[0].Substring(0, 1) + "." + version_array[0].Substring(1, 2);
             }
-            else if (g_VERSION_array[0].Length == 2)
+            else if (version_array[0].Length == 2)
             {
-                g_VERSION_array[0] = "0." + g_VERSION_array[0];
+                version_array[0] = "0." + version_array[0];
             }
-            else if (g_VERSION_array[0].Length == 1)
+            else if (version_array[0].Length == 1)
             {
-                g_VERSION_array[0] = "0.0" + g_VERSION_array[0];
+                version_array[0] = "0.0" + version_array[0];
             }
 
-            if (g_VERSION_array[1].Length == 4)
+            if (version_array[1].Length == 4)
             {
                 // A four-digit year keeps only its last two digits.
-                g_VERSION_array[1] = g_VERSION_array[1].Substring(2, 2);
+                version_array[1] = version_array[1].Substring(2, 2);
             }
 
-            if (g_VERSION_array[2].Length == 3)
+            if (version_array[2].Length == 3)
             {
                 // A three-digit month-day such as 615 is padded to 0615 so it splits into 06 and
                 // 15.
-                g_VERSION_array[2] = "0" + g_VERSION_array[2];
+                version_array[2] = "0" + version_array[2];
             }
 
-            if (g_VERSION_array[1].Length == 2 && g_VERSION_array[2].Length == 4)
+            if (version_array[1].Length == 2 && version_array[2].Length == 4)
             {
-                g_VERSION = " ver." + g_VERSION_array[0] + " " +
-                    g_VERSION_array[1] + "/" + g_VERSION_array[2].Substring(0, 2) + "/" + g_VERSION_array[2].Substring(2, 2) +
-                    " (build " + g_VERSION_array[3] + ")";
+                g_VERSION = " ver." + version_array[0] + " " +
+                    version_array[1] + "/" + version_array[2].Substring(0, 2) + "/" + version_array[2].Substring(2, 2) +
+                    " (build " + version_array[3] + ")";
             }
         }
 
