@@ -459,7 +459,7 @@ namespace Example
                 stream = webClient.OpenRead("http://" + ip + ":" + port + url);
                 //StreamReaderのコンストラクタにはResponseStreamとエンコードを指定する
                 var sr = new StreamReader(stream, Encoding.GetEncoding("us-ascii"));
-                response = sr.ReadToEnd().ToString();
+                response = sr.ReadToEnd();
                 sr.Close();
                 stream.Close();
                 webClient.Dispose();

@@ -1846,7 +1846,7 @@ namespace Example {
             string txt = ini[p_section, p_key];
             if (txt == "")
             {
-                Log_WriteLine("read_ini() ERROR: " + p_key + " does not exist."); ;
+                Log_WriteLine("read_ini() ERROR: " + p_key + " does not exist.");
                 ini[p_section, p_key] = p_default.ToString();
                 return p_default;
             }

@@ -44,13 +44,13 @@ namespace Example
                 if (Data.Length == 16)
                 {
                     //もしPWリードでKillAccessPWが16バイトならキスパ、アクスパに分けて表示
-                    taglist[ID_found].KPassword = Data.Substring(0, 0 + 8);
-                    taglist[ID_found].APassword = Data.Substring(8, 16 - 8);
+                    taglist[ID_found].KPassword = Data.Substring(0, 8);
+                    taglist[ID_found].APassword = Data.Substring(8, 8);
                 }
                 else if (Data.Length == 8)
                 {
                     //もしPWリードでキルパスワードが8バイトならキスパに表示
-                    taglist[ID_found].KPassword = Data.Substring(0, 0 + 8);
+                    taglist[ID_found].KPassword = Data.Substring(0, 8);
                 }
                 else if (Data.StartsWith("READ_ERROR"))
                 {
@@ -547,8 +547,7 @@ namespace Example
             int loop_tmp = g_Access_0r1e2t3u4i;
             if ((g_usr_bytes + g_tid_bytes + g_rsv_bytes + g_epc_bytes) == 0)
             {
-                loop_tmp = 4;
-                return loop_tmp;
+                return 4;
             }
 
             while (true)
@@ -705,7 +704,7 @@ namespace Example
                 Log_WriteLine("getInvStatusTime()... "); g_inventory_status_message = ""; // これから呼び出しているサブルーチン内でこの変数は更新される
                 // The return code is not used. The result is whatever the background thread wrote
                 // into g_inventory_status_message during the request.
-                int retcode = http_get("/reader/inventory/015status"); //リアルタイム表示する場合は毎回アクセスする命令
+                http_get("/reader/inventory/015status"); //リアルタイム表示する場合は毎回アクセスする命令
                 Log_WriteLine("getInvStatusTime() g_inventory_status_message=" + g_inventory_status_message); return g_inventory_status_message;
             }
             else
@@ -810,9 +809,9 @@ namespace Example
         private string display_access_pass(uint access_password)
         {
             // Formats the password as 8 uppercase hex digits, for example 0x1A2B gives "00001A2B".
-            // The Int64 cast keeps values above 0x7FFFFFFF non-negative, so there are at most 8
-            // digits and the pad count is never negative.
-            string buf = Convert.ToString((Int64)access_password, 16);
+            // The uint is converted as an Int64, so values above 0x7FFFFFFF stay non-negative,
+            // there are at most 8 digits and the pad count is never negative.
+            string buf = Convert.ToString(access_password, 16);
             int num = buf.Length;
             for (int i = 0; i < 8 - num; i++)
             {

@@ -587,8 +587,6 @@ namespace Example
             for (int i = 0; i < g_taglist_Count; i++)
             {
                 int tmp_ID = taglist[i].listViewID;
-                // tmp_ID_2 is computed but not read anywhere in this method.
-                int tmp_ID_2 = tmp_ID % 2 == 1 ? tmp_ID - 1 : tmp_ID;
 
                 // Tag entries that point outside the current list rows are skipped, so the list
                 // and the tag table can briefly differ in size.
@@ -680,8 +678,7 @@ namespace Example
             if (g_readstatus == 1)
             {
                 if (listView1.SelectedItems.Count == 0) return;
-                ListViewItem tmp_listviewitem = new ListViewItem();
-                tmp_listviewitem = listView1.SelectedItems[0];
+                ListViewItem tmp_listviewitem = listView1.SelectedItems[0];
                 tmp_listviewitem.Selected = false;
             }
             else

@@ -641,7 +641,7 @@ namespace Example
                         {
                             Log_WriteLine("UpdateListViewThread()... after_readstop_loop_cnt=" + cnt_after_readstop);
                             Thread.Sleep(g_ms_loop_cycle);
-                            string result = getList();
+                            getList();
                             update_listview1_text();
                             String lblTotalSeconds_text_work;
                             // Checking for 0 seconds prevents a division by zero in the

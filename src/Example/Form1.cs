@@ -298,7 +298,7 @@ namespace Example
 
             // The log file is overwritten on each start, written in Shift_JIS, flushed on every
             // line and wrapped to be safe for use by the background threads.
-            g_stream_log_sync = System.IO.TextWriter.Synchronized((TextWriter)(new System.IO.StreamWriter(log_file, false, System.Text.Encoding.GetEncoding("shift_jis")) { AutoFlush = true }));
+            g_stream_log_sync = System.IO.TextWriter.Synchronized(new System.IO.StreamWriter(log_file, false, System.Text.Encoding.GetEncoding("shift_jis")) { AutoFlush = true });
 
             // The ini, like the log and csv, lies in the application directory.
             ini = new IniFile(top_path + ini_file_name + ".ini");
@@ -370,7 +370,7 @@ namespace Example
             string csv_file = top_path + System.IO.Path.GetFileNameWithoutExtension(ini_file_name) + ".csv";
             // The csv file is appended to only when no_delete_csv_file is 1; otherwise it is
             // emptied on each start.
-            g_stream_csv_sync = System.IO.TextWriter.Synchronized((TextWriter)(new System.IO.StreamWriter(csv_file, (g_no_delete_csv_file == 1) ? true : false, System.Text.Encoding.GetEncoding("shift_jis")) { AutoFlush = true }));
+            g_stream_csv_sync = System.IO.TextWriter.Synchronized(new System.IO.StreamWriter(csv_file, (g_no_delete_csv_file == 1) ? true : false, System.Text.Encoding.GetEncoding("shift_jis")) { AutoFlush = true });
 
             g_ReadCntHistory_Text = UserMemory.Text;
 
@@ -413,14 +413,13 @@ namespace Example
             // entries above must stay in session order.
             SetPanel_cmbSuppress.SelectedIndex = g_session;
 
-            string s_t = "";
             SetPanel_cmbReadSec.Items.Add("無効");
-            SetPanel_cmbReadSec.Items.Add("1秒" + s_t);
-            SetPanel_cmbReadSec.Items.Add("5秒" + s_t);
-            SetPanel_cmbReadSec.Items.Add("10秒" + s_t);
-            SetPanel_cmbReadSec.Items.Add("20秒" + s_t);
-            SetPanel_cmbReadSec.Items.Add("30秒" + s_t);
-            SetPanel_cmbReadSec.Items.Add("60秒" + s_t);
+            SetPanel_cmbReadSec.Items.Add("1秒");
+            SetPanel_cmbReadSec.Items.Add("5秒");
+            SetPanel_cmbReadSec.Items.Add("10秒");
+            SetPanel_cmbReadSec.Items.Add("20秒");
+            SetPanel_cmbReadSec.Items.Add("30秒");
+            SetPanel_cmbReadSec.Items.Add("60秒");
 
             SetPanel_cmbCycle.Items.Add("無効");
             SetPanel_cmbCycle.Items.Add("1回");
@@ -631,7 +630,7 @@ namespace Example
                 // int.MinValue after about 24.9 days, so each detected wrap adds 2^32 to rebuild a
                 // continuous 64-bit count. Note the first span runs from 0 to int.MaxValue, so a
                 // wrap into the negative half can still leave ret below zero, which is logged.
-                long ret = (long)thistime + 0x100000000 * (long)g_GetTickCount_overflow_times;
+                long ret = thistime + 0x100000000 * g_GetTickCount_overflow_times;
                 if(ret<0) Log_WriteLine("★★★ ERROR: GetTickCount() ret<0. ret=" + ret);
                 return ret;
             }
