@@ -191,7 +191,7 @@ namespace Example
             g_epc_filter_flg = read_ini("INVENTORY", "epc_filter_flg", 0, 1, 0);
             g_epc_filter_string = read_ini("INVENTORY", "epc_filter_string");
             g_epc_filter_memorybank = read_ini("INVENTORY", "epc_filter_memorybank", 0, 3, 1); //EPC
-            g_epc_filter_start_bit = read_ini("INVENTORY", "epc_filter_start_bit", 0, MAX_TAGLIST_COUNT, 32); //32bit
+            g_epc_filter_start_bit = read_ini("INVENTORY", "epc_filter_start_bit", 0, 255, 32); //32bit
             
             // The label text and position change only when the filter is not the EPC bank at bit
             // 32, which is taken as the usual case.

@@ -40,7 +40,7 @@ namespace Example
                 if (taglist[i].Cnt > 0)
                 {
                     //一度以上検出していたら検出時間カウンター(タグの連続確認カウンター)を加算
-                    if (taglist[i].Seen < MAX_TAGLIST_COUNT)
+                    if (taglist[i].Seen < 255)
                         taglist[i].Seen++;
 
                     // 連続確認用カウンターをリセット

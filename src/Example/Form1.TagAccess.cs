@@ -596,21 +596,20 @@ namespace Example
                     if (g_read_mode_0inv_1mem == 0 || g_read_mode_0inv_1mem == 2)
                     {
                         // In modes 0 and 2, UnSeen is capped at 20. With 20 the red value is
-                        // MAX_TAGLIST_COUNT − 240 and the green value is MAX_TAGLIST_COUNT − 120.
-                        // Color.FromArgb needs each part in 0–255, so MAX_TAGLIST_COUNT must be at
-                        // least 240 and at most 255.
+                        // 255 − 240 and the green value is 255 − 120, so each part stays in the
+                        // 0–255 that Color.FromArgb needs.
                         if (taglist[i].UnSeen > 20) taglist[i].UnSeen = 20;
                         cellColor = Color.FromArgb(
-                            MAX_TAGLIST_COUNT - taglist[i].UnSeen * 12,
-                            MAX_TAGLIST_COUNT - taglist[i].UnSeen * 6,
-                            MAX_TAGLIST_COUNT);
+                            255 - taglist[i].UnSeen * 12,
+                            255 - taglist[i].UnSeen * 6,
+                            255);
 
                         if (modflg)     // Mod by R2W/R3W Ver3.17 20240525
                             listView1.Items[tmp_ID].BackColor = cellColor;    // Mod by R2W/R3W
                         // The text colour only changes for UnSeen values 0–3, reaching black at 3;
                         // after that it stays black.
-                        if (modflg && (taglist[i].UnSeen == 0)) listView1.Items[tmp_ID].ForeColor = Color.FromArgb(0, 128, MAX_TAGLIST_COUNT);
-                        if (modflg && (taglist[i].UnSeen == 1)) listView1.Items[tmp_ID].ForeColor = Color.FromArgb(0, 64, MAX_TAGLIST_COUNT);
+                        if (modflg && (taglist[i].UnSeen == 0)) listView1.Items[tmp_ID].ForeColor = Color.FromArgb(0, 128, 255);
+                        if (modflg && (taglist[i].UnSeen == 1)) listView1.Items[tmp_ID].ForeColor = Color.FromArgb(0, 64, 255);
                         if (modflg && (taglist[i].UnSeen == 2)) listView1.Items[tmp_ID].ForeColor = Color.FromArgb(0, 0, 192);
                         if (modflg && (taglist[i].UnSeen == 3)) listView1.Items[tmp_ID].ForeColor = Color.Black;
 
@@ -621,21 +620,20 @@ namespace Example
                     }
                     else
                     {
-                        // In mode 1 the steps are halved (6 and 3) but the cap is ARRAY_SIZE. For
-                        // the colours to stay valid, ARRAY_SIZE × 6 must not exceed
-                        // MAX_TAGLIST_COUNT.
+                        // In mode 1 the steps are halved (6 and 3) and the cap is doubled to 40,
+                        // so the red value again ends at 255 − 240.
                         cellColor = Color.FromArgb(
-                            MAX_TAGLIST_COUNT - taglist[i].UnSeen * 6,
-                            MAX_TAGLIST_COUNT - taglist[i].UnSeen * 3,
-                            MAX_TAGLIST_COUNT);
+                            255 - taglist[i].UnSeen * 6,
+                            255 - taglist[i].UnSeen * 3,
+                            255);
                         if (modflg)     // Mod by R2W/R3W Ver3.17 20240525
                             listView1.Items[tmp_ID].BackColor = cellColor;    // Mod by R2W/R3W
-                        if (modflg && (taglist[i].UnSeen == 0)) listView1.Items[tmp_ID].ForeColor = Color.FromArgb(0, 128, MAX_TAGLIST_COUNT);
-                        if (modflg && (taglist[i].UnSeen == 1)) listView1.Items[tmp_ID].ForeColor = Color.FromArgb(0, 64, MAX_TAGLIST_COUNT);
+                        if (modflg && (taglist[i].UnSeen == 0)) listView1.Items[tmp_ID].ForeColor = Color.FromArgb(0, 128, 255);
+                        if (modflg && (taglist[i].UnSeen == 1)) listView1.Items[tmp_ID].ForeColor = Color.FromArgb(0, 64, 255);
                         if (modflg && (taglist[i].UnSeen == 2)) listView1.Items[tmp_ID].ForeColor = Color.FromArgb(0, 0, 192);
                         if (modflg && (taglist[i].UnSeen == 3)) listView1.Items[tmp_ID].ForeColor = Color.Black;
 
-                        if (taglist[i].UnSeen < ARRAY_SIZE) taglist[i].UnSeen++;
+                        if (taglist[i].UnSeen < 40) taglist[i].UnSeen++;
                     }
                 }
             }
